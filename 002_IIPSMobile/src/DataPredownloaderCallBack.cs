@@ -1,0 +1,138 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace IIPSMobile
+{
+	/// <summary>
+	/// DataPredownloaderCallBack
+	/// </summary>
+	public class DataPredownloaderCallBack
+	{
+		internal delegate void OnGetNewPreDownloadInfoFunc(IntPtr callback, IntPtr newVersionInfo);
+		internal delegate void OnPreDownloadErrorFunc( IntPtr callback, System.UInt32 errorCode);
+		internal delegate void OnPreDownloadProgressFunc(IntPtr callback, System.UInt32 currentSize, System.UInt32 totalSize);
+		internal delegate void OnPreDownloadStopSuccessFunc(IntPtr callback);
+		internal delegate void OnPreDownloadSuccessFunc(IntPtr callback, IntPtr newVersion);
+
+	    static IIPSMobileDataPreDownloadCallBackInterface mImpCB = null;
+
+        [DllImport("apollo", ExactSpelling = true)]
+		private static extern IntPtr CreateDataPredownloaderCallBack(OnGetNewPreDownloadInfoFunc onGetNewPreDownloadInfoFunc,
+		                                            OnPreDownloadProgressFunc onPreDownloadProgressFunc,
+		                                            OnPreDownloadErrorFunc onPreDownloadErrorFunc,
+		                                            OnPreDownloadSuccessFunc onPreDownloadSuccessFunc,
+		                                            OnPreDownloadStopSuccessFunc onPreDownloadStopSuccess,
+		                                            System.IntPtr callback);
+
+        [DllImport("apollo", ExactSpelling = true)]
+		private static extern void DestroyDataPredownloaderCallBack(System.IntPtr callback);
+
+        [DllImport("apollo", ExactSpelling = true)]
+		private static extern System.IntPtr GetDataPredownloaderCallBackGCHandle(System.IntPtr callback);
+
+		private static OnGetNewPreDownloadInfoFunc getNewPreDownloadInfoFunc = null;
+		private static OnPreDownloadProgressFunc preDownloadProgressFunc = null;
+		private static OnPreDownloadErrorFunc preDownloadErrorFunc = null;
+		private static OnPreDownloadSuccessFunc preDownloadSuccessFunc = null;
+		private static OnPreDownloadStopSuccessFunc preDownloadStopSuccessFunc = null;
+
+		public System.IntPtr mCallBack = System.IntPtr.Zero;
+
+		System.IntPtr pManagedObject = System.IntPtr.Zero;
+
+		public DataPredownloaderCallBack(IIPSMobileDataPreDownloadCallBackInterface imp)
+		{
+			// A Normal handle keeps imp alive while native code holds its pointer; the pointer is
+			// passed at creation and comes back as the callback argument of every static handler.
+			pManagedObject =GCHandle.ToIntPtr(GCHandle.Alloc(imp, GCHandleType.Normal));
+		}
+
+		/// <summary>
+		/// Releases the native callback and the handle if DeleteCppDataPredownloaderoCallBack was
+		/// never called.
+		/// </summary>
+		~DataPredownloaderCallBack()
+		{
+			if( mCallBack != System.IntPtr.Zero )
+			{
+				// Fetch the handle before Destroy, since mCallBack cannot be queried afterwards;
+				// this frees the handle that was passed at creation.
+				System.IntPtr callback = GetDataPredownloaderCallBackGCHandle(mCallBack);
+				GCHandle.FromIntPtr(callback).Free();
+				DestroyDataPredownloaderCallBack(mCallBack);
+				// Zeroing makes a later Delete or finalizer run a no-op, so the handle is never
+				// freed twice.
+				mCallBack = System.IntPtr.Zero;
+			}
+		}
+		
+        /// <summary>
+        /// Native code can deliver no notices until this has run.
+        /// </summary>
+        public void CreateCppDataPredownloaderoCallBack()
+		{
+			mCallBack = CreateDataPredownloaderCallBack(OnGetNewPreDownloadInfo,
+					                                    OnPreDownloadProgress,
+			                                            OnPreDownloadError,
+					                                    OnPreDownloadSuccess,
+					                                    OnPreDownloadStopSuccess,
+			                                            pManagedObject);
+		}
+
+		public void DeleteCppDataPredownloaderoCallBack()
+		{
+			if( mCallBack != System.IntPtr.Zero )
+			{
+				// Same order as the finalizer: read the handle, free it, destroy the native
+				// object, then zero the pointer.
+				System.IntPtr callback = GetDataPredownloaderCallBackGCHandle(mCallBack);
+				GCHandle.FromIntPtr(callback).Free();
+				DestroyDataPredownloaderCallBack(mCallBack);
+				mCallBack = System.IntPtr.Zero;
+			}
+		}
+
+		/// <summary>
+		/// The attribute lets ahead-of-time builds call these static methods from native code; the
+		/// target object comes from the handle, not from an instance.
+		/// </summary>
+		[MonoPInvokeCallback(typeof(DataPredownloaderCallBack.OnGetNewPreDownloadInfoFunc))]
+		public static void OnGetNewPreDownloadInfo(System.IntPtr callback, System.IntPtr newVersionInfo)
+		{
+			// Each handler overwrites mImpCB with the target of the handle it was given.
+			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(callback).Target;
+			// Copies the native struct into a managed value before it is passed on.
+			NEWPREDOWNLOADINFO info = (NEWPREDOWNLOADINFO)Marshal.PtrToStructure(newVersionInfo, typeof(NEWPREDOWNLOADINFO));
+			mImpCB.OnGetNewPreDownloadInfo(info);
+		}
+
+		[MonoPInvokeCallback(typeof(DataPredownloaderCallBack.OnPreDownloadProgressFunc))]
+		public static void OnPreDownloadProgress(System.IntPtr callback, System.UInt32 currentSize, System.UInt32 totalSize)
+		{
+			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(callback).Target;
+			mImpCB.OnPreDownloadProgress(currentSize, totalSize);
+		}
+
+		[MonoPInvokeCallback(typeof(DataPredownloaderCallBack.OnPreDownloadErrorFunc))]
+		public static void OnPreDownloadError(System.IntPtr callback, System.UInt32 errorCode)
+		{
+			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(callback).Target;
+			mImpCB.OnPreDownloadError(errorCode);
+		}
+
+		[MonoPInvokeCallback(typeof(DataPredownloaderCallBack.OnPreDownloadSuccessFunc))]
+		public static void OnPreDownloadSuccess(System.IntPtr callback, System.IntPtr newVersion)
+		{
+			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(callback).Target;
+			PREAPPVERSION pv = (PREAPPVERSION)Marshal.PtrToStructure(newVersion, typeof(PREAPPVERSION));
+			mImpCB.OnPreDownloadSuccess(pv);
+		}
+
+		[MonoPInvokeCallback(typeof(DataPredownloaderCallBack.OnPreDownloadStopSuccessFunc))]
+		public static void OnPreDownloadStopSuccess(System.IntPtr callback)
+		{
+			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(callback).Target;
+			mImpCB.OnPreDownloadStopSuccess();
+		}
+	}
+}
