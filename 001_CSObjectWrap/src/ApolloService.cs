@@ -1,5 +1,4 @@
 using Apollo;
-using Proto;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using XLua;
 
-using BestHTTP;
 
 using DG.Tweening;
 [LuaCallCSharp]

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using XLua;
 
-using BestHTTP;
 
 [LuaCallCSharp]
 public class PingUtils : MonoBehaviour
