@@ -402,7 +402,7 @@ public class BundlePatcher
                     string locationStr = null;
                     if (www.responseHeaders.TryGetValue("Location", out locationStr))
                     {
-                        for(int i = 0; i < m_BundleRequestList.Count; ++i){
+                        for(int i = 0; i < m_BundleDownloadList.Count; ++i){
                             if (m_BundleDownloadList[i].bundlePath.Equals(downloadData.bundlePath))
                             {
                                 m_BundleDownloadList[i].bundleUrl = locationStr;
@@ -437,7 +437,7 @@ public class BundlePatcher
                 progressTotal += data.progressValue * data.progressRatio;
             }
 
-            if (progressTotal < 1.0f)
+            if (progressTotal < 1.0f || error != null)
             {
                 m_BundleDownloadDelegate(progressTotal, m_TotalSize, error, downloadData.bundleFileData);
             }
@@ -455,7 +455,7 @@ public class BundlePatcher
 			}
         };
         TaskCoroutine task = m_TaskService.CreateTask(new TaskHttpRequest(downloadData.bundleUrl, progressDelegate), null, true);
-        m_BundleRequestList.Add(downloadData, task);
+        m_BundleRequestList[downloadData] = task;
     }
 
     private void DownloadComplete()

@@ -43,6 +43,12 @@ namespace UnityEngine
             get { return RuntimePlatform.LinuxPlayer; }
         }
 
+        // A scene can be opened when a loaded bundle holds it.
+        public static bool CanStreamedLevelBeLoaded(string levelName)
+        {
+            return AssetBundle.HasScene(levelName);
+        }
+
         public static NetworkReachability internetReachability
         {
             get { return NetworkReachability.ReachableViaLocalAreaNetwork; }

@@ -101,6 +101,9 @@ namespace UnityEngine
                 case ".prefab":
                     asset = LoadPrefab(Path.GetFileNameWithoutExtension(fileName), Encoding.UTF8.GetString(bytes));
                     break;
+                case ".wav":
+                    asset = AudioClip.FromWav(bytes);
+                    break;
                 default:
                     asset = new TextAsset(bytes);
                     break;

@@ -1,0 +1,120 @@
+using System.IO;
+using System.IO.Compression;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+public class PatchTests
+{
+    static byte[] Bundle(string entry, string text)
+    {
+        MemoryStream zip = new MemoryStream();
+        using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+        {
+            using (StreamWriter writer = new StreamWriter(archive.CreateEntry(entry).Open()))
+            {
+                writer.Write(text);
+            }
+        }
+        return zip.ToArray();
+    }
+
+    static string FileJson(string name, byte[] bytes, string md5 = null)
+    {
+        md5 = md5 ?? BundlePatcher.MD5ToString(MD5.HashData(bytes));
+        return "{\"bundleName\":\"" + name + "\",\"bundleVer\":\"2\",\"bundleMD5\":\"" + md5 + "\",\"bundleSize\":" + bytes.Length + ",\"dependList\":[]}";
+    }
+
+    static void Serve(TestHttpServer server, string path, string text)
+    {
+        lock (server.Files)
+        {
+            server.Files[path] = Encoding.UTF8.GetBytes(text);
+        }
+    }
+
+    // A fresh patcher for each test, as a fresh start of the program has.
+    static void StartApp()
+    {
+        typeof(BundlePatcher).GetField("s_Singleton", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        TestEngine.Start();
+        TestEngine.Write("Resources/lua/main.txt", @"
+            events = {}
+            function OnChannelEvent(d) events[#events + 1] = d.eventID .. ':' .. d.patchVersion end
+            function Download(url)
+                result = nil
+                CS.BundlePatcher.Get():DownloadPatch(url, function(progress, total, err, file)
+                    if err ~= nil or progress >= 1 then result = tostring(err) .. ':' .. math.floor(progress) end
+                end)
+            end");
+        TestEngine.StartApp();
+    }
+
+    static object Download(string url)
+    {
+        TestEngine.Lua("Download('" + url + "')");
+        for (int i = 0; i < 200 && TestEngine.Lua("return result") == null; i++)
+        {
+            TestEngine.Frames(1);
+            System.Threading.Thread.Sleep(5);
+        }
+        return TestEngine.Lua("return result");
+    }
+
+    [Fact]
+    public void PatchDownloadsChangedBundlesAndRestartsTheApp()
+    {
+        using (TestHttpServer server = new TestHttpServer())
+        {
+            StartApp();
+            AppMain firstApp = GameObject.Find("app_main").GetComponent<AppMain>();
+            byte[] common = Bundle("config/info.txt", "patched");
+            byte[] extra = Bundle("extra/a.txt", "a");
+            server.Files["/patch/common.bundle"] = common;
+            server.Files["/patch/extra.bundle"] = extra;
+            Serve(server, "/patch_list", "{\"patchVer\":\"2\",\"patchAppName\":\"game\",\"patchUrl\":\"" + server.Url + "/patch\",\"bundleList\":["
+                + FileJson("common", common) + "," + FileJson("extra", extra) + "]}");
+            // The list is found behind a redirect.
+            server.Redirects["/moved"] = server.Url + "/patch_list";
+
+            TestEngine.Lua("Download('" + server.Url + "/moved')");
+            for (int i = 0; i < 200 && GameObject.Find("app_main").GetComponent<AppMain>() == firstApp; i++)
+            {
+                TestEngine.Frames(1);
+                System.Threading.Thread.Sleep(5);
+            }
+            TestEngine.Frames(1);
+            string folder = Path.Combine(Application.persistentDataPath, "bundle/game");
+            Assert.True(BundlePatcher.IsFileSame(folder + "/common.bundle", BundlePatcher.MD5ToString(MD5.HashData(common)), common.Length));
+            Assert.True(BundlePatcher.GetFileValidationData(folder + "/extra.bundle", out string md5, out long size));
+            Assert.Equal((BundlePatcher.MD5ToString(MD5.HashData(extra)), (long)extra.Length), (md5, size));
+            AppMain restarted = GameObject.Find("app_main").GetComponent<AppMain>();
+            Assert.NotSame(firstApp, restarted);
+            Assert.Equal("patch_version:2", TestEngine.Lua("return events[1]"));
+            Assert.Equal("patched", AssetService.Get().LoadTextResource("config/info", 0).text);
+            // Asked again after the restart, the patch is done.
+            Assert.Equal("nil:1", Download(server.Url + "/moved"));
+        }
+    }
+
+    [Fact]
+    public void PatchListAndBundlesAreChecked()
+    {
+        using (TestHttpServer server = new TestHttpServer())
+        {
+            StartApp();
+            Serve(server, "/bad_list", "{\"patchVer\":\"2\",\"patchAppName\":\"../game\",\"bundleList\":[]}");
+            Assert.Equal("patch data invalid:0", Download(server.Url + "/bad_list"));
+
+            Assert.StartsWith("download patch data failure: 404", (string)Download(server.Url + "/missing"));
+
+            byte[] common = Bundle("config/info.txt", "patched");
+            server.Files["/patch/common.bundle"] = common;
+            Serve(server, "/patch_list", "{\"patchVer\":\"2\",\"patchAppName\":\"game\",\"patchUrl\":\"" + server.Url + "/patch\",\"bundleList\":["
+                + FileJson("common", common, "00000000000000000000000000000000") + "]}");
+            Assert.StartsWith("validation failure", (string)Download(server.Url + "/patch_list"));
+        }
+    }
+}
