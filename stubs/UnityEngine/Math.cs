@@ -220,6 +220,41 @@ namespace UnityEngine
             return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(half));
         }
 
+        // Rotates z degrees around the z axis, then x around the x axis, then y around the y axis.
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            return AngleAxis(y, new Vector3(0, 1, 0)) * AngleAxis(x, new Vector3(1, 0, 0)) * AngleAxis(z, new Vector3(0, 0, 1));
+        }
+
+        // The angles Euler would take to give this rotation, each in [0, 360).
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                double m12 = 2 * (y * z - w * x);
+                double ex, ey, ez;
+                if (Math.Abs(m12) < 0.999999)
+                {
+                    ex = Math.Asin(-m12);
+                    ey = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+                    ez = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+                }
+                else
+                {
+                    ex = m12 < 0 ? Math.PI / 2 : -Math.PI / 2;
+                    ey = Math.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z));
+                    ez = 0;
+                }
+                return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
+            }
+        }
+
+        static float Degrees(double radians)
+        {
+            double d = radians * 180.0 / Math.PI % 360.0;
+            return (float)(d < 0 ? d + 360.0 : d + 0.0);
+        }
+
         public static Quaternion Inverse(Quaternion q)
         {
             return new Quaternion(-q.x, -q.y, -q.z, q.w);
@@ -272,6 +307,12 @@ namespace UnityEngine
             get { return new Color(0, 0, 0, 0); }
         }
 
+        public static Color Lerp(Color a, Color b, float t)
+        {
+            t = Math.Clamp(t, 0f, 1f);
+            return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+        }
+
         public override string ToString()
         {
             return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
@@ -296,6 +337,26 @@ namespace UnityEngine
         public static Rect zero
         {
             get { return new Rect(0, 0, 0, 0); }
+        }
+
+        public static bool operator ==(Rect a, Rect b)
+        {
+            return a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height;
+        }
+
+        public static bool operator !=(Rect a, Rect b)
+        {
+            return !(a == b);
+        }
+
+        public override bool Equals(object other)
+        {
+            return other is Rect r && this == r;
+        }
+
+        public override int GetHashCode()
+        {
+            return HashCode.Combine(x, y, width, height);
         }
 
         public override string ToString()

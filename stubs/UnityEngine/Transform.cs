@@ -15,6 +15,12 @@ namespace UnityEngine
 
         public Vector3 localScale { get; set; } = Vector3.one;
 
+        public Vector3 localEulerAngles
+        {
+            get { return localRotation.eulerAngles; }
+            set { localRotation = Quaternion.Euler(value.x, value.y, value.z); }
+        }
+
         internal IEnumerable<Transform> Children()
         {
             return m_Children.ToArray();
