@@ -1,0 +1,84 @@
+using UnityEngine;
+using Xunit;
+
+public class CameraEffectsTests
+{
+    static void Near(Vector4 expected, Vector4 actual)
+    {
+        Vector3 a = new Vector3(expected.x - actual.x, expected.y - actual.y, expected.z - actual.z);
+        Assert.True(a.magnitude < 1e-4f && System.Math.Abs(expected.w - actual.w) < 1e-4f, "expected " + expected + " got " + actual);
+    }
+
+    [Fact]
+    public void CameraShakeMovesTheCameraWithinItsAmplitudeAfterTheDelayAndPutsItBackWhenDisabled()
+    {
+        TestEngine.Start();
+        Camera camera = new GameObject("ui_camera").AddComponent<Camera>();
+        camera.rect = new Rect(0, 0, 0.5f, 1f);
+        UnityExt.s_EnableShock = true;
+        int vibrations = Handheld.vibrateCount;
+        // Defaults: 1 s delay, amplitude 0.005 to 0.01 of the rect's width, 30 shakes a second.
+        CameraShake shake = new GameObject("shaker").AddComponent<CameraShake>();
+
+        TestEngine.Frames(20);
+        Assert.Equal(new Rect(0, 0, 0.5f, 1f), camera.rect);
+
+        TestEngine.Frames(15);
+        Rect moved = camera.rect;
+        Assert.InRange(new Vector3(moved.x, moved.y).magnitude, 0.0025f - 1e-6f, 0.005f + 1e-6f);
+        Assert.Equal(new Rect(moved.x, moved.y, 0.5f, 1f), moved);
+        // Several shakes so far, one vibration.
+        Assert.Equal(vibrations + 1, Handheld.vibrateCount);
+
+        shake.enabled = false;
+        Assert.Equal(new Rect(0, 0, 0.5f, 1f), camera.rect);
+        UnityExt.s_EnableShock = false;
+    }
+
+    [Fact]
+    public void MeshClipWritesTheClipRangeOfItsPanelsRegionAndFollowsItsMoves()
+    {
+        TestEngine.Start();
+        Screen.SetResolution(200, 100, false);
+        GameObject cameraObject = new GameObject("main_camera");
+        cameraObject.tag = "MainCamera";
+        // Half the view height: one world unit a pixel.
+        cameraObject.AddComponent<Camera>().orthographicSize = 50;
+        UIPanel panel = new GameObject("panel").AddComponent<UIPanel>();
+        panel.clipping = UIDrawCall.Clipping.SoftClip;
+        panel.clipSoftness = new Vector2(10, 0);
+        panel.baseClipRegion = new Vector4(50, 0, 100, 50);
+        GameObject model = new GameObject("model");
+        model.transform.parent = panel.transform;
+        Renderer renderer = model.AddComponent<Renderer>();
+        renderer.sharedMaterial = new Material(Shader.Find("Unlit/Clipped"));
+        model.AddComponent<MeshClip>();
+        TestEngine.Frames(1);
+
+        // The region spans viewport x 0.5 to 1 and y 0.25 to 0.75: centre (0.75, 0.5), half size 0.25.
+        Near(new Vector4(-3, -2, 4, 4), renderer.material.GetVector("_ClipRange0"));
+        // Softness 10 on a 100 wide region gives weight 5; no softness gives a hard edge.
+        Near(new Vector4(5, 1000, 0, 0), renderer.material.GetVector("_ClipArgs0"));
+
+        panel.baseClipRegion = new Vector4(0, 0, 200, 100);
+        Near(new Vector4(-1, -1, 2, 2), renderer.material.GetVector("_ClipRange0"));
+    }
+
+    [Fact]
+    public void GetWidgetRectGivesTheWidgetsScreenRectangleInPixels()
+    {
+        TestEngine.Start();
+        Screen.SetResolution(640, 360, false);
+        // 720 UI units high on a 360 pixel screen: two units a pixel.
+        UIRoot root = new GameObject("ui_root").AddComponent<UIRoot>();
+        UIWidget widget = new GameObject("button").AddComponent<UIWidget>();
+        widget.transform.parent = root.transform;
+        widget.transform.localPosition = new Vector3(200, 100, 0);
+        widget.width = 200;
+        widget.height = 100;
+
+        // Bottom left corner (100, 50) from the centre, y up.
+        Assert.Equal(new Rect(320 + 50, 180 + 25, 100, 50), CameraUtil.GetWidgetRect(widget.gameObject));
+        Assert.Equal(new Rect(), CameraUtil.GetWidgetRect(new GameObject("loose").AddComponent<UIWidget>().gameObject));
+    }
+}
