@@ -61,7 +61,6 @@ public class BetterList<T> : IEnumerable<T>
     public T this[int index]
     {
         get { return m_Items[index]; }
-        set { m_Items[index] = value; }
     }
 
     public void Add(T item)

@@ -6,7 +6,7 @@ using UnityEngine;
 public class UIProgressBar : MonoBehaviour
 {
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    float m_Value = 1f;
+    float m_Value;
 
     public float value
     {

@@ -20,20 +20,8 @@ public class UIWidget : UIRect
     public Pivot pivot = Pivot.Center;
     public int depth;
     public Color color = Color.white;
-    int m_Width = 100;
-    int m_Height = 100;
-
-    public virtual int width
-    {
-        get { return m_Width; }
-        set { m_Width = System.Math.Max(2, value); }
-    }
-
-    public virtual int height
-    {
-        get { return m_Height; }
-        set { m_Height = System.Math.Max(2, value); }
-    }
+    public int width = 100;
+    public int height = 100;
 
     public float alpha
     {
