@@ -14,6 +14,8 @@ public class AppMain : MonoBehaviour
 
     private BundleService m_BundleService;
     private TaskService m_TaskService;
+    private ChannelUtils m_ChannelUtils;
+    private ApolloService m_ApolloService;
     private bool m_Started;
 
     void Awake()
@@ -31,10 +33,24 @@ public class AppMain : MonoBehaviour
         LuaService.Get().LoadMainScript(MainScriptPath);
 
         yield return StartCoroutine(m_BundleService.Initialize());
-        Debug.LogFormat("AppMain: bundles of {0} initialised", m_BundleService.GetAppName());
+        string appName = m_BundleService.GetAppName();
+        Debug.LogFormat("AppMain: bundles of {0} initialised", appName);
 
         BundlePatcher.Get().Initialize(m_BundleService, m_TaskService, this);
         AudioService.Get().Initialize(AudioConfigPath, AssetService.Get());
+
+        EnvManager.Get().SetAppName(appName);
+        SDKService.initSDK(appName);
+        // The channel utilities stay on this object across a restart.
+        m_ChannelUtils = GetComponent<ChannelUtils>();
+        if (m_ChannelUtils == null)
+        {
+            m_ChannelUtils = gameObject.AddComponent<ChannelUtils>();
+        }
+        m_ChannelUtils.SetAppName(appName);
+        m_ApolloService = ChannelService.Create(LuaService.Get(), appName, m_ChannelUtils);
+        NSDKService.Get().Initalize(LuaService.Get());
+        PingUtils.Create(gameObject, LuaService.Get());
 
         m_Started = true;
         LuaService.Get().AppEvent("{\"eID\":\"app_start\"}");
@@ -48,12 +64,18 @@ public class AppMain : MonoBehaviour
         }
         AssetService.Get().UpdateAsyncLoad(false, true);
         AudioService.Get().Update();
+        GVoiceService.Get().UpdateGVoice();
+        // Each waits for its own period (skey 1800 s, hello 120 s) once logged in.
+        m_ApolloService.RefreshSkey();
+        m_ApolloService.SayHelloToTConnd();
     }
 
     void OnDestroy()
     {
         if (m_Started)
         {
+            ChannelService.Destroy();
+            NSDKService.Get().Destroy();
             AudioService.Get().Destroy();
             AssetService.Get().Destroy();
         }

@@ -481,7 +481,7 @@ public class AssetService
     /// <summary>
     /// The bundle is tried first; Resources.Load is the fallback when the bundle returns null.
     /// </summary>
-    public T LoadResource<T>(string path, int groupIndex) where T : UnityEngine.Object
+    public T LoadResource<T>(string path, int groupIndex = 0) where T : UnityEngine.Object
     {
         var obj = m_BundleService.LoadAsset<T>(path, groupIndex, false, false);
         if (obj == null) {

@@ -85,6 +85,12 @@ namespace UnityEngine
             get { return Environment.MachineName; }
         }
 
+        // A stable id of this machine.
+        public static string deviceUniqueIdentifier
+        {
+            get { return Environment.MachineName + "-" + Environment.UserName; }
+        }
+
         public static DeviceType deviceType
         {
             get { return DeviceType.Desktop; }

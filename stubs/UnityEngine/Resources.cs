@@ -104,12 +104,21 @@ namespace UnityEngine
                 case ".wav":
                     asset = AudioClip.FromWav(bytes);
                     break;
+                case ".png":
+                    // Art is not decoded: a blank texture of the image's size (from its header).
+                    asset = new Texture2D(ReadBigEndian(bytes, 16), ReadBigEndian(bytes, 20), TextureFormat.RGBA32, false);
+                    break;
                 default:
                     asset = new TextAsset(bytes);
                     break;
             }
             asset.name = Path.GetFileNameWithoutExtension(fileName);
             return asset;
+        }
+
+        static int ReadBigEndian(byte[] bytes, int offset)
+        {
+            return bytes[offset] << 24 | bytes[offset + 1] << 16 | bytes[offset + 2] << 8 | bytes[offset + 3];
         }
 
         // The asset itself if it is of the asked type, or the asked component on a prefab's root.

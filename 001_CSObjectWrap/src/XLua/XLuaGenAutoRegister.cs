@@ -21,6 +21,27 @@ namespace XLua
             translator.DelayWrapLoader(typeof(ApolloWakeUpFriendRoomData), ApolloWakeUpFriendRoomDataWrap.__Register);
             translator.DelayWrapLoader(typeof(AudioInstance), AudioInstanceWrap.__Register);
             translator.DelayWrapLoader(typeof(AudioService), AudioServiceWrap.__Register);
+            translator.DelayWrapLoader(typeof(EnvManager.EnvType), EnvManagerEnvTypeWrap.__Register);
+            translator.DelayWrapLoader(typeof(NSDKService), NSDKServiceWrap.__Register);
+        }
+    }
+}
+
+namespace XLua
+{
+    /// <summary>
+    /// The pushers for value types that the wrappers call on the translator.
+    /// </summary>
+    public static class ObjectTranslatorPushers
+    {
+        public static void PushEnvManagerEnvType(this ObjectTranslator translator, System.IntPtr L, EnvManager.EnvType value)
+        {
+            translator.Push(L, value);
+        }
+
+        public static void PushUnityEngineColor(this ObjectTranslator translator, System.IntPtr L, UnityEngine.Color value)
+        {
+            translator.Push(L, value);
         }
     }
 }
