@@ -36,6 +36,42 @@ public class CameraEffectsTests
     }
 
     [Fact]
+    public void EffectBlurOnAPanelShowsItsSourceBlurredAtAQuarterOfItsSizeBehindThePanel()
+    {
+        TestEngine.Start();
+        GameObject uiRoot = new GameObject("ui_root");
+        uiRoot.AddComponent<UIRoot>();
+        GameObject panel = new GameObject("panel");
+        panel.transform.parent = uiRoot.transform;
+        panel.AddComponent<UIPanel>();
+        // 8x8, the left half white and the right half black.
+        Texture2D image = new Texture2D(8, 8, TextureFormat.RGB24, false);
+        Color[] pixels = new Color[64];
+        for (int i = 0; i < pixels.Length; i++)
+        {
+            pixels[i] = i % 8 < 4 ? Color.white : Color.black;
+        }
+        image.SetPixels(pixels);
+        UITexture source = new GameObject("source").AddComponent<UITexture>();
+        source.mainTexture = image;
+        panel.AddComponent<EffectBlur>().m_SourceTexture = source;
+        TestEngine.Frames(1);
+
+        UITexture shown = panel.transform.Find("_blur_texture").GetComponent<UITexture>();
+        Assert.Equal(-3, shown.depth);
+        RenderTexture blurred = (RenderTexture)shown.mainTexture;
+        Assert.Equal(2, blurred.width);
+        Assert.Equal(2, blurred.height);
+        // Downsampled to a white and a black column, then one 3x3 box pass with clamped edges.
+        RenderTexture.active = blurred;
+        Texture2D read = new Texture2D(2, 2, TextureFormat.RGB24, false);
+        read.ReadPixels(new Rect(0, 0, 2, 2), 0, 0);
+        RenderTexture.active = null;
+        Assert.Equal(2f / 3f, read.GetPixels()[0].r, 4);
+        Assert.Equal(1f / 3f, read.GetPixels()[1].r, 4);
+    }
+
+    [Fact]
     public void MeshClipWritesTheClipRangeOfItsPanelsRegionAndFollowsItsMoves()
     {
         TestEngine.Start();
