@@ -15,7 +15,7 @@ public static class Program
         int frames = args.Length > 1 ? int.Parse(args[1]) : 120;
         EngineHost.Setup(dataFolder, Path.Combine(Path.GetTempPath(), "game_example_persistent"));
 
-        new GameObject("ngui_root");
+        Scene.Create();
         GameObject main = new GameObject("app_main");
         main.AddComponent<AppMain>();
 

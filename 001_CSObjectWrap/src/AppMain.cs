@@ -38,6 +38,9 @@ public class AppMain : MonoBehaviour
 
         BundlePatcher.Get().Initialize(m_BundleService, m_TaskService, this);
         AudioService.Get().Initialize(AudioConfigPath, AssetService.Get());
+        PanelService.Get().Initialize(AssetService.Get());
+        // Panels open under the scene's UI root.
+        PanelService.Get().SetUIRoot(GameObject.Find("ui_root"));
 
         EnvManager.Get().SetAppName(appName);
         SDKService.initSDK(appName);
@@ -64,6 +67,7 @@ public class AppMain : MonoBehaviour
         }
         AssetService.Get().UpdateAsyncLoad(false, true);
         AudioService.Get().Update();
+        PanelService.Get().Update();
         GVoiceService.Get().UpdateGVoice();
         // Each waits for its own period (skey 1800 s, hello 120 s) once logged in.
         m_ApolloService.RefreshSkey();
@@ -76,6 +80,7 @@ public class AppMain : MonoBehaviour
         {
             ChannelService.Destroy();
             NSDKService.Get().Destroy();
+            PanelService.Get().Destroy();
             AudioService.Get().Destroy();
             AssetService.Get().Destroy();
         }

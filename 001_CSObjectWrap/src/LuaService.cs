@@ -125,6 +125,11 @@ public class LuaService
         CallHandler("OnLaunchEvent", query);
     }
 
+    public void DestroyPanelNotify(PanelInstance panelInstance)
+    {
+        CallHandler("OnDestroyPanel", panelInstance);
+    }
+
     public void Destroy()
     {
         if (m_LuaEnv != null)

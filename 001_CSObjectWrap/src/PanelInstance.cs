@@ -274,7 +274,7 @@ public class PanelInstance
         }
     }
 
-    public void ClearPanelItem(bool immediate, int index = -1)
+    public void ClearPanelItem(bool immediate = false, int index = -1)
     {
         if (m_PanelItemInstanceList == null)
         {
@@ -643,7 +643,7 @@ public class PanelInstance
                                 // The local position is saved and restored so changing the pivot
                                 // does not move the label on screen.
                                 Vector3 orgPos = label.transform.localPosition;
-                                label.pivot = m_PivotValueMap[posY, posX];
+                                label.pivot = m_PivotValueMap[posX, posY];
                                 label.transform.localPosition = orgPos;
                             }
 

@@ -109,6 +109,12 @@ namespace UnityEngine
             get { return isDone ? m_Headers : new Dictionary<string, string>(); }
         }
 
+        // An image body as a texture (art is not decoded: blank pixels of the image's size).
+        public Texture2D texture
+        {
+            get { return isDone && m_Error == null ? AssetLoader.FromBytes("image.png", m_Bytes) as Texture2D : null; }
+        }
+
         public AssetBundle assetBundle
         {
             get

@@ -57,7 +57,7 @@ public static class TestEngine
     // The first scene as the host lays it out, with AppMain started (one frame run).
     public static AppMain StartApp()
     {
-        new GameObject("ngui_root");
+        Scene.Create();
         AppMain app = new GameObject("app_main").AddComponent<AppMain>();
         Frames(1);
         return app;

@@ -23,6 +23,13 @@ namespace XLua
             translator.DelayWrapLoader(typeof(AudioService), AudioServiceWrap.__Register);
             translator.DelayWrapLoader(typeof(EnvManager.EnvType), EnvManagerEnvTypeWrap.__Register);
             translator.DelayWrapLoader(typeof(NSDKService), NSDKServiceWrap.__Register);
+            translator.DelayWrapLoader(typeof(PanelConfig), PanelConfigWrap.__Register);
+            translator.DelayWrapLoader(typeof(PanelInstance), PanelInstanceWrap.__Register);
+            translator.DelayWrapLoader(typeof(PanelService), PanelServiceWrap.__Register);
+            translator.DelayWrapLoader(typeof(PanelWidgetConfig), PanelWidgetConfigWrap.__Register);
+            translator.DelayWrapLoader(typeof(UIButtonColor), UIButtonColorWrap.__Register);
+            translator.DelayWrapLoader(typeof(UIToggle), UIToggleWrap.__Register);
+            translator.DelayWrapLoader(typeof(UnityExt), UnityExtWrap.__Register);
         }
     }
 }
