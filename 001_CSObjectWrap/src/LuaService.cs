@@ -62,6 +62,10 @@ public class LuaService
 
     public object[] DoString(string chunk, string chunkName = "chunk")
     {
+        if (m_LuaEnv == null)
+        {
+            return null;
+        }
         try
         {
             return m_LuaEnv.DoString(chunk, chunkName);

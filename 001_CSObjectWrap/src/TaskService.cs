@@ -13,10 +13,6 @@ public class TaskService
         m_Runner = runner;
     }
 
-    /// <summary>
-    /// A task started here runs to its first wait at once, so it may already be finished when this
-    /// returns.
-    /// </summary>
     public TaskCoroutine CreateTask(TaskHttpRequest task, MonoBehaviour runner, bool start)
     {
         TaskCoroutine coroutine = new TaskCoroutine(runner != null ? runner : m_Runner, task);

@@ -1,5 +1,5 @@
-// Stand-in for the engine's WWW: a file path (or file:// URL) is read at once; an http(s) URL is
-// fetched through System.Net.Http. Redirects are not followed: like an error status, they give an
+// Stand-in for the engine's WWW: a file path (or file:// URL) is read, an http(s) URL is fetched
+// through System.Net.Http; either is done from the next frame on. Redirects are not followed: like an error status, they give an
 // error with the response headers (the caller reads "Location").
 using System;
 using System.Collections.Generic;
@@ -17,6 +17,7 @@ namespace UnityEngine
 
         readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
         readonly Task m_Task;
+        readonly int m_StartFrame = Time.frameCount;
         byte[] m_Bytes = new byte[0];
         string m_Error;
         Dictionary<string, string> m_Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -74,9 +75,10 @@ namespace UnityEngine
 
         public string url { get; private set; }
 
+        // As in the engine, a request is never done in the frame it was made.
         public bool isDone
         {
-            get { return m_Task.IsCompleted; }
+            get { return m_Task.IsCompleted && Time.frameCount > m_StartFrame; }
         }
 
         public override bool keepWaiting
