@@ -30,11 +30,12 @@ namespace IIPSMobile
         [DllImport("apollo", ExactSpelling = true)]
 		private static extern System.IntPtr GetDataPredownloaderCallBackGCHandle(System.IntPtr callback);
 
-		private static OnGetNewPreDownloadInfoFunc getNewPreDownloadInfoFunc = null;
-		private static OnPreDownloadProgressFunc preDownloadProgressFunc = null;
-		private static OnPreDownloadErrorFunc preDownloadErrorFunc = null;
-		private static OnPreDownloadSuccessFunc preDownloadSuccessFunc = null;
-		private static OnPreDownloadStopSuccessFunc preDownloadStopSuccessFunc = null;
+		// Held for the life of the class so that native code never calls a collected delegate.
+		private static OnGetNewPreDownloadInfoFunc getNewPreDownloadInfoFunc = OnGetNewPreDownloadInfo;
+		private static OnPreDownloadProgressFunc preDownloadProgressFunc = OnPreDownloadProgress;
+		private static OnPreDownloadErrorFunc preDownloadErrorFunc = OnPreDownloadError;
+		private static OnPreDownloadSuccessFunc preDownloadSuccessFunc = OnPreDownloadSuccess;
+		private static OnPreDownloadStopSuccessFunc preDownloadStopSuccessFunc = OnPreDownloadStopSuccess;
 
 		public System.IntPtr mCallBack = System.IntPtr.Zero;
 
@@ -71,11 +72,11 @@ namespace IIPSMobile
         /// </summary>
         public void CreateCppDataPredownloaderoCallBack()
 		{
-			mCallBack = CreateDataPredownloaderCallBack(OnGetNewPreDownloadInfo,
-					                                    OnPreDownloadProgress,
-			                                            OnPreDownloadError,
-					                                    OnPreDownloadSuccess,
-					                                    OnPreDownloadStopSuccess,
+			mCallBack = CreateDataPredownloaderCallBack(getNewPreDownloadInfoFunc,
+					                                    preDownloadProgressFunc,
+			                                            preDownloadErrorFunc,
+					                                    preDownloadSuccessFunc,
+					                                    preDownloadStopSuccessFunc,
 			                                            pManagedObject);
 		}
 

@@ -1,6 +1,7 @@
 // Stand-in for the update SDK's (IIPSMobile) version manager and the update server it asks: it reads
-// the config ChannelUtils gives it, reads the server's answer from the config's first server URL, and
-// answers through the callback interface as it is polled.
+// the config ChannelUtils gives it, reads the server's answer from the config's first server URL (an
+// http(s) URL, or a file shipped under the streaming assets), and answers through the callback
+// interface as it is polled.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -69,7 +70,6 @@ namespace IIPSMobile
 #pragma warning disable 0649
         private class Config
         {
-            public string apollo_path;
             public DiffData basic_diffupdata;
             public VersionData basic_version;
         }
@@ -228,7 +228,7 @@ namespace IIPSMobile
 
         /// <summary>
         /// An http(s) URL is fetched (hosts point at this machine); anything else is a file, a
-        /// relative path being under apollo_path. Null when there is no answer.
+        /// relative path being under the streaming assets. Null when there is no answer.
         /// </summary>
         private string ReadAnswer(string url)
         {
@@ -246,7 +246,7 @@ namespace IIPSMobile
                     }
                 }
                 string path = url.StartsWith("file://") ? new Uri(url).LocalPath : url;
-                return File.ReadAllText(Path.Combine(m_Config.apollo_path ?? string.Empty, path));
+                return File.ReadAllText(Path.Combine(UnityEngine.Application.streamingAssetsPath, path));
             }
             catch (Exception)
             {

@@ -99,9 +99,12 @@ namespace NSDKInterface
             return 0;
         }
 
+        // Reconnects to the default host of the config it was given.
         public static int Reconnect()
         {
-            return Answer("Reconnect", 0, Para());
+            JsonElement host = default(JsonElement);
+            bool known = s_Config != null && s_Config.Value.TryGetProperty("DefaultHost", out host);
+            return Answer("Reconnect", 0, Para("host", known ? host.GetString() : null));
         }
 
         public static int GetAppScenes()
