@@ -42,9 +42,8 @@ namespace XLua
         }
 
         // Runs a chunk and gives its results; a Lua error (syntax or run time) becomes a
-        // LuaException with the message and a Lua stack traceback. With env, the chunk's globals
-        // are that table.
-        public object[] DoString(string chunk, string chunkName = "chunk", LuaTable env = null)
+        // LuaException with the message and a Lua stack traceback.
+        public object[] DoString(string chunk, string chunkName = "chunk")
         {
             if (L == IntPtr.Zero)
             {
@@ -58,11 +57,6 @@ namespace XLua
                 string message = LuaAPI.ToString(state, -1);
                 state.SetTop(oldTop);
                 throw new LuaException(message);
-            }
-            if (env != null)
-            {
-                env.Push(L);
-                state.SetUpValue(-2, 1);
             }
             return translator.CallFunction(L, oldTop, 0, null);
         }

@@ -34,28 +34,5 @@ namespace XLua
         {
             return Get<string, TValue>(key);
         }
-
-        public void Set<TKey, TValue>(TKey key, TValue value)
-        {
-            // Lua raises an error for a nil or NaN key, which must not happen outside a protected call.
-            if (key == null || (key is double && double.IsNaN((double)(object)key)))
-            {
-                throw new ArgumentException("a Lua table key cannot be nil or NaN");
-            }
-            IntPtr L = LiveState();
-            KeraLua.Lua s = LuaAPI.State(L);
-            int oldTop = s.GetTop();
-            try
-            {
-                Push(L);
-                luaEnv.translator.Push(L, key);
-                luaEnv.translator.Push(L, value);
-                s.RawSet(-3);
-            }
-            finally
-            {
-                s.SetTop(oldTop);
-            }
-        }
     }
 }
