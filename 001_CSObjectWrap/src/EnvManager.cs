@@ -57,8 +57,12 @@ public class EnvManager
     {
         Debug.LogFormat("EnvManager.SetEnv {0}", env);
         m_Env = env;
-        // Only DEV loads hosts right away. Other stages load them lazily on the first host or IP
-        // request once an app name is set.
+        // The hosts and IPs of the stage set before are dropped. Only DEV loads hosts right away.
+        // Other stages load them lazily on the first host or IP request once an app name is set.
+        m_NSDKHost = null;
+        m_NSDKGoHost = null;
+        m_NSDKIP = null;
+        m_NSDKGoIP = null;
         if (m_Env == EnvType.DEV)
         {
             GetHostFromFile();

@@ -23,10 +23,12 @@ public class HallTests
     public void TheTestEnvironmentGivesTheTestHostsResolvedOnThisMachine()
     {
         StartApp();
-        Assert.Equal("localhost 127.0.0.1 127.0.0.1:8092", TestEngine.Lua(@"
+        // The release hosts, read first, give way to the test hosts.
+        Assert.Equal("127.0.0.1:8094 localhost 127.0.0.1 127.0.0.1:8092", TestEngine.Lua(@"
             local env = CS.EnvManager.Get()
+            local release = env:GetNSDKIPWithPort(true)
             env:SetEnv(CS.EnvManager.EnvType.TEST)
-            return env:GetNSDKHost(false) .. ' ' .. env:GetNSDKIPWithPort(false) .. ' ' .. env:GetNSDKIPWithPort(true)"));
+            return release .. ' ' .. env:GetNSDKHost(false) .. ' ' .. env:GetNSDKIPWithPort(false) .. ' ' .. env:GetNSDKIPWithPort(true)"));
     }
 
     [Fact]

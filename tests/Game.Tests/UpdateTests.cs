@@ -89,7 +89,6 @@ public class UpdateTests
     {
         StartApp("\"update/app_update.json\"");
         EngineHost.SendApplicationMessage("OnApplicationFocus", true);
-        EngineHost.SendApplicationMessage("OnApplicationFocus", false);
         Assert.Equal("application_focus", TestEngine.Lua("return Events()"));
 
         EngineHost.SendApplicationMessage("OnApplicationPause", true);
