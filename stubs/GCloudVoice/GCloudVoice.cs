@@ -1,10 +1,10 @@
 // Stand-in for the voice SDK's engine factory, voice device and voice server (gcloud_voice):
-// recording writes a WAV of silence as long as the time between start and stop, upload keeps the
-// file under a new file ID in a folder under the temp path, download copies it back, and playing
-// ends after the file's length. Each completion is delivered through the engine's events on Poll.
+// recording writes a WAV of silence as long as the game time between start and stop (the host's
+// frames stand for the device's clock), upload keeps the file under a new file ID in a folder under
+// the temp path, download copies it back, and playing ends after the file's length. Each completion
+// is delivered through the engine's events on Poll.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Text;
 
@@ -48,10 +48,10 @@ namespace gcloud_voice
             private bool m_KeyApplied;
             private Queue<Action> m_Completions = new Queue<Action>();
             private string m_RecordPath;
-            private Stopwatch m_RecordTime = new Stopwatch();
+            private Clock m_RecordTime = new Clock();
             private string m_PlayPath;
             private double m_PlaySeconds;
-            private Stopwatch m_PlayTime = new Stopwatch();
+            private Clock m_PlayTime = new Clock();
 
             public int SetAppInfo(string appID, string appKey, string openID)
             {
@@ -133,7 +133,7 @@ namespace gcloud_voice
                     return ERR_STATE;
                 }
                 m_RecordTime.Stop();
-                WriteSilence(m_RecordPath, m_RecordTime.Elapsed.TotalSeconds);
+                WriteSilence(m_RecordPath, m_RecordTime.Elapsed);
                 m_RecordPath = null;
                 return 0;
             }
@@ -265,7 +265,7 @@ namespace gcloud_voice
                 {
                     m_Completions.Dequeue()();
                 }
-                if (m_PlayPath != null && m_PlayTime.Elapsed.TotalSeconds >= m_PlaySeconds)
+                if (m_PlayPath != null && m_PlayTime.Elapsed >= m_PlaySeconds)
                 {
                     string path = m_PlayPath;
                     m_PlayPath = null;
@@ -310,6 +310,44 @@ namespace gcloud_voice
                     return ERR_MODE;
                 }
                 return m_KeyApplied ? 0 : ERR_NO_KEY;
+            }
+
+            // Seconds of game time while running; Stop holds it, Start runs it on.
+            private class Clock
+            {
+                private double m_Held;
+                private double m_StartedAt = -1;
+
+                public double Elapsed
+                {
+                    get { return m_Held + (m_StartedAt < 0 ? 0 : UnityEngine.Time.time - m_StartedAt); }
+                }
+
+                public void Restart()
+                {
+                    m_Held = 0;
+                    m_StartedAt = UnityEngine.Time.time;
+                }
+
+                public void Start()
+                {
+                    if (m_StartedAt < 0)
+                    {
+                        m_StartedAt = UnityEngine.Time.time;
+                    }
+                }
+
+                public void Stop()
+                {
+                    m_Held = Elapsed;
+                    m_StartedAt = -1;
+                }
+
+                public void Reset()
+                {
+                    m_Held = 0;
+                    m_StartedAt = -1;
+                }
             }
 
             private static bool IsFileID(string fileID)
