@@ -261,6 +261,16 @@ namespace UnityEngine
             {
                 return text.Split('|');
             }
+            // A material is named by its shader; a vector by its components ("x y z w").
+            if (type == typeof(Material))
+            {
+                return new Material(Shader.Find(text));
+            }
+            if (type == typeof(Vector4))
+            {
+                float[] v = Array.ConvertAll(text.Split(' ', StringSplitOptions.RemoveEmptyEntries), c => float.Parse(c, CultureInfo.InvariantCulture));
+                return new Vector4(v[0], v[1], v[2], v[3]);
+            }
             return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 

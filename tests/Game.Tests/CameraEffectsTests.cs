@@ -117,4 +117,34 @@ public class CameraEffectsTests
         Assert.Equal(new Rect(320 + 50, 180 + 25, 100, 50), CameraUtil.GetWidgetRect(widget.gameObject));
         Assert.Equal(new Rect(), CameraUtil.GetWidgetRect(new GameObject("loose").AddComponent<UIWidget>().gameObject));
     }
+
+    [Fact]
+    public void PanelsOpenedFromLuaBlurTheScreenBehindThemAndClipTheirModel()
+    {
+        TestEngine.Start();
+        Screen.SetResolution(1280, 720, false);
+        TestEngine.StartApp();
+        TestEngine.Lua(@"
+            local panels = CS.PanelService.Get()
+            panels:ParsePanelConfig('config/effect_panel_config', 0)
+            blur = panels:CreatePanelInstance('effect_blur', false, 0, nil):GetPanelObject()
+            second = panels:CreatePanelInstance('effect_blur', false, 0, nil):GetPanelObject()
+            model = panels:CreatePanelInstance('mesh_clip', false, 0, nil):GetPanelChildObject('model')");
+        TestEngine.Frames(1);
+
+        // The UI camera's frame at a quarter of the screen's size; one blur at a time.
+        Transform shown = ((GameObject)TestEngine.Lua("return blur")).transform.Find("_blur_texture");
+        Texture blurred = shown.GetComponent<UITexture>().mainTexture;
+        Assert.Equal(320, blurred.width);
+        Assert.Equal(180, blurred.height);
+        GameObject second = (GameObject)TestEngine.Lua("return second");
+        Assert.Null(second.GetComponent<EffectBlur>());
+        Assert.Null(second.transform.Find("_blur_texture"));
+
+        // The prefab's 8 x 5 region seen by the 10 high, 16:9 UI camera: viewport x 0.275 to 0.725,
+        // y 0.25 to 0.75; no softness gives a hard edge.
+        Material material = ((GameObject)TestEngine.Lua("return model")).GetComponent<Renderer>().material;
+        Near(new Vector4(-0.5f / 0.225f, -2, 1 / 0.225f, 4), material.GetVector("_ClipRange0"));
+        Near(new Vector4(1000, 1000, 0, 0), material.GetVector("_ClipArgs0"));
+    }
 }
