@@ -1,8 +1,11 @@
--- Voice messages (after a guest login, which initialises voice): a message is recorded, uploaded,
--- downloaded by its file ID and played; each completion comes back as a gvoice_* event.
+-- Voice messages: the gateway login (the login demo's, or a guest login here) initialises voice; a
+-- message is recorded, uploaded, downloaded by its file ID and played; each completion comes back
+-- as a gvoice_* event.
 Demo("voice", function()
-    CS.ChannelService.GetApolloService():Login("guest")
-    WaitEvent("login_success")
+    if Events["login_success"] == nil then
+        CS.ChannelService.GetApolloService():Login("guest")
+        WaitEvent("login_success")
+    end
     Wait(1)
     local voice = CS.GVoiceService.Get()
     voice:StartRecord()
