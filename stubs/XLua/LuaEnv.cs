@@ -1,6 +1,6 @@
 // Stand-in for the xLua runtime on KeraLua: a Lua 5.4 state with the standard libraries, the CS
-// global, print to the console, and the translator through which the generated glue registers
-// the wrappers (translator.DelayWrapLoader).
+// global and typeof, print to the console, and the translator through which the generated glue
+// registers the wrappers (translator.DelayWrapLoader).
 using System;
 using System.Text;
 using LuaAPI = XLua.LuaDLL.Lua;

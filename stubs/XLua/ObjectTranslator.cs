@@ -64,6 +64,10 @@ namespace XLua
         private const string HelperChunk = @"
 local error, select, tostring, type, concat, traceback = error, select, tostring, type, table.concat, debug.traceback
 local h = {}
+-- xLua's typeof(CS.Some.Class): the System.Type of a class table.
+function typeof(cls)
+    return cls.UnderlyingSystemType
+end
 local function check(ok, ...)
     if ok then
         return ...

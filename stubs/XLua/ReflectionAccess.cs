@@ -145,7 +145,11 @@ namespace XLua
             KeraLua.Lua s = LuaAPI.State(L);
             string name = LuaAPI.ToString(s, 2);
             object member = name == null ? null : FindMember(type, name, true);
-            if (member is FieldInfo)
+            if (name == "UnderlyingSystemType")
+            {
+                Push(L, type);
+            }
+            else if (member is FieldInfo)
             {
                 Push(L, ((FieldInfo)member).GetValue(null));
             }
