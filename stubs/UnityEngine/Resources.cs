@@ -1,6 +1,7 @@
 // Stand-in for the engine's Resources and TextAsset: assets are files under {dataPath}/Resources,
 // loaded by their path without extension. A ".prefab" file is a small text file naming the child
-// paths of a GameObject and the component types on each; any other file is a TextAsset.
+// paths of a GameObject and the component types on each (a field holding a GameObject or component
+// names a part declared before it by its child path); any other file is a TextAsset.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -167,7 +168,7 @@ namespace UnityEngine
                 {
                     foreach (string spec in SplitComponents(line.Substring(colon + 1)))
                     {
-                        AddPrefabComponent(node.gameObject, spec);
+                        AddPrefabComponent(node.gameObject, spec, root.transform);
                     }
                 }
             }
@@ -199,7 +200,7 @@ namespace UnityEngine
             }
         }
 
-        static void AddPrefabComponent(GameObject go, string spec)
+        static void AddPrefabComponent(GameObject go, string spec, Transform root)
         {
             int paren = spec.IndexOf('(');
             string typeName = (paren < 0 ? spec : spec.Substring(0, paren)).Trim();
@@ -225,18 +226,18 @@ namespace UnityEngine
                 int eq = assignment.IndexOf('=');
                 if (eq > 0)
                 {
-                    SetMember(component, assignment.Substring(0, eq).Trim(), assignment.Substring(eq + 1).Trim());
+                    SetMember(component, assignment.Substring(0, eq).Trim(), assignment.Substring(eq + 1).Trim(), root);
                 }
             }
         }
 
-        static void SetMember(object target, string member, string text)
+        static void SetMember(object target, string member, string text, Transform root)
         {
             Type type = target.GetType();
             FieldInfo field = type.GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (field != null)
             {
-                field.SetValue(target, Convert(text, field.FieldType));
+                field.SetValue(target, Convert(text, field.FieldType, root));
                 return;
             }
             PropertyInfo property = type.GetProperty(member, BindingFlags.Instance | BindingFlags.Public);
@@ -244,11 +245,21 @@ namespace UnityEngine
             {
                 throw new InvalidDataException("prefab member not found: " + type.Name + "." + member);
             }
-            property.SetValue(target, Convert(text, property.PropertyType));
+            property.SetValue(target, Convert(text, property.PropertyType, root));
         }
 
-        static object Convert(string text, Type type)
+        static object Convert(string text, Type type, Transform root)
         {
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                Transform part = text == "." ? root : root.Find(text);
+                Object value = part == null ? null : type == typeof(GameObject) ? part.gameObject : part.GetComponent(type);
+                if (value == null)
+                {
+                    throw new InvalidDataException("prefab reference not found: " + text + " (" + type.Name + ")");
+                }
+                return value;
+            }
             if (type.IsEnum)
             {
                 return Enum.Parse(type, text);
