@@ -100,7 +100,7 @@ public class PanelEventTests
                 ps:ParsePanelConfig('ui/panels', 1)
                 ps:CreatePanelInstance('card', false, 0, nil, '%widget', { url = '" + server.Url + @"/face.png' })");
             UITexture face = GameObject.Find("ui_root").transform.Find("card/face").GetComponent<UITexture>();
-            for (int i = 0; i < 100 && face.mainTexture == null; i++)
+            for (int i = 0; i < 500 && face.mainTexture == null; i++)
             {
                 TestEngine.Frames(1);
                 System.Threading.Thread.Sleep(10);

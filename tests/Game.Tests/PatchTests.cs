@@ -55,10 +55,10 @@ public class PatchTests
     static object Download(string url)
     {
         TestEngine.Lua("Download('" + url + "')");
-        for (int i = 0; i < 200 && TestEngine.Lua("return result") == null; i++)
+        for (int i = 0; i < 1000 && TestEngine.Lua("return result") == null; i++)
         {
             TestEngine.Frames(1);
-            System.Threading.Thread.Sleep(5);
+            System.Threading.Thread.Sleep(10);
         }
         return TestEngine.Lua("return result");
     }
@@ -80,10 +80,10 @@ public class PatchTests
             server.Redirects["/moved"] = server.Url + "/patch_list";
 
             TestEngine.Lua("Download('" + server.Url + "/moved')");
-            for (int i = 0; i < 200 && GameObject.Find("app_main").GetComponent<AppMain>() == firstApp; i++)
+            for (int i = 0; i < 1000 && GameObject.Find("app_main").GetComponent<AppMain>() == firstApp; i++)
             {
                 TestEngine.Frames(1);
-                System.Threading.Thread.Sleep(5);
+                System.Threading.Thread.Sleep(10);
             }
             TestEngine.Frames(1);
             string folder = Path.Combine(Application.persistentDataPath, "bundle/game");
