@@ -1,30 +1,18 @@
-// Stand-in for the platform SDK's (Apollo) entry point: init and log level are recorded, each
-// Initialize starts a fresh set of services (handlers of an earlier session are dropped), and the
-// connector it creates answers in place of the game's gateway server (see ApolloConnector.cs).
+// Stand-in for the platform SDK's (Apollo) entry point: each Initialize starts a fresh set of
+// services (handlers of an earlier session are dropped), and the connector it creates answers in
+// place of the game's gateway server (see ApolloConnector.cs).
 namespace Apollo
 {
     public class ApolloInfo
     {
-        public string QQAppId;
-        public string WXAppId;
-        public int MaxMessageBufferSize;
-        public string Extra;
-
         public ApolloInfo(string qqAppId, string wxAppId, int maxMessageBufferSize, string extra)
         {
-            QQAppId = qqAppId;
-            WXAppId = wxAppId;
-            MaxMessageBufferSize = maxMessageBufferSize;
-            Extra = extra;
         }
     }
 
     public class IApollo
     {
         public static IApollo Instance { get; } = new IApollo();
-
-        public ApolloInfo Info { get; private set; }
-        public ApolloLogPriority LogPriority { get; private set; }
 
         IApolloAccountService m_Account = new IApolloAccountService();
         IApolloReportService m_Report = new IApolloReportService();
@@ -37,7 +25,6 @@ namespace Apollo
 
         public void Initialize(ApolloInfo info)
         {
-            Info = info;
             m_Account = new IApolloAccountService();
             m_Report = new IApolloReportService();
             m_Sns = new IApolloSnsService();
@@ -50,7 +37,6 @@ namespace Apollo
 
         public void SetLogPriority(ApolloLogPriority priority)
         {
-            LogPriority = priority;
         }
 
         public IApolloAccountService GetAccountService()
@@ -95,15 +81,11 @@ namespace Apollo
         }
     }
 
+    // There is no crash report server here.
     public class IApolloReportService
     {
-        public LogSeverity ExceptionSeverity { get; private set; }
-        public bool ExceptionHandlerEnabled { get; private set; }
-
         public void EnableExceptionHandler(LogSeverity severity)
         {
-            ExceptionSeverity = severity;
-            ExceptionHandlerEnabled = true;
         }
     }
 
@@ -111,12 +93,10 @@ namespace Apollo
     public class IApolloCommonService
     {
         public string LastUrl { get; private set; }
-        public APOLLO_SCREENDIR LastScreenDir { get; private set; }
 
         public void OpenUrl(string url, APOLLO_SCREENDIR screenDir)
         {
             LastUrl = url;
-            LastScreenDir = screenDir;
         }
     }
 

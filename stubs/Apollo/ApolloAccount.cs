@@ -7,13 +7,8 @@ namespace Plugins.Msdk
 {
     public class AccountInitInfo
     {
-        public int Permission;
-        public int Timeout;
-
         public AccountInitInfo(int permission, int timeout)
         {
-            Permission = permission;
-            Timeout = timeout;
         }
     }
 }
@@ -65,8 +60,6 @@ namespace Apollo
 
         public event AccountLoginHandle LoginEvent;
 
-        public Plugins.Msdk.AccountInitInfo InitInfo { get; private set; }
-
         internal static ApolloAccountInfo Account
         {
             get { return s_Account; }
@@ -74,7 +67,6 @@ namespace Apollo
 
         public void Initialize(Plugins.Msdk.AccountInitInfo initInfo)
         {
-            InitInfo = initInfo;
         }
 
         // The QQ and WeChat apps count as installed.

@@ -14,13 +14,8 @@ namespace Apollo
 
     public class ApolloZoneRouteInfo
     {
-        public int ZoneId;
-        public int ServerId;
-
         public ApolloZoneRouteInfo(int zoneId, int serverId)
         {
-            ZoneId = zoneId;
-            ServerId = serverId;
         }
     }
 
@@ -40,35 +35,23 @@ namespace Apollo
         public event ConnectEventHandler ConnectEvent;
         public event RecvedDataHandler RecvedDataEvent;
 
-        public int ProtocolVersion { get; private set; }
-        public int ProtocolHeadVersion { get; private set; }
-        public ApolloEncryptMethod EncryptMethod { get; private set; }
-        public ApolloKeyMaking KeyMaking { get; private set; }
-        public string SecurityKey { get; private set; }
-        public ApolloZoneRouteInfo RouteInfo { get; private set; }
-
         internal IApolloConnector(ApolloPlatform platform, string url)
         {
             m_Platform = platform;
             m_Url = url;
         }
 
+        // The replies are plain JSON on one gateway: versions, security and route change nothing.
         public void SetProtocolVersion(int headVersion, int bodyVersion)
         {
-            ProtocolHeadVersion = headVersion;
-            ProtocolVersion = bodyVersion;
         }
 
         public void SetSecurityInfo(ApolloEncryptMethod method, ApolloKeyMaking keyMaking, string key)
         {
-            EncryptMethod = method;
-            KeyMaking = keyMaking;
-            SecurityKey = key;
         }
 
         public void SetRouteInfo(ApolloZoneRouteInfo routeInfo)
         {
-            RouteInfo = routeInfo;
         }
 
         // Connects with the signed-in account of the connector's platform; the address must be

@@ -52,11 +52,8 @@ namespace Apollo
 
         public event OnApolloPayEventHandle PayEvent;
 
-        public RegisterInfo Info { get; private set; }
-
         public void Initialize(RegisterInfo info)
         {
-            Info = info;
         }
 
         public void Pay(PayInfo payInfo)

@@ -1,6 +1,7 @@
 // Stand-in for the platform SDK's (Apollo) social service: QueryMyInfo answers through
-// onRelationEvent with the signed-in account, and every share answers through onShareEvent with a
-// result for its platform, a success when the share carries what it needs (link, image bytes, file).
+// onRelationEvent with one person when an account of that platform is signed in, and every share
+// answers through onShareEvent with a result for its platform, a success when the share carries
+// what it needs (link, image bytes, file).
 using System.Collections.Generic;
 using System.IO;
 
@@ -12,8 +13,6 @@ namespace Apollo
 
     public class ApolloPerson
     {
-        public string OpenId;
-        public string NickName;
     }
 
     public class ApolloRelation
@@ -39,10 +38,7 @@ namespace Apollo
             string name = IApolloAccountService.PlatformName(platform);
             if (account != null && name != null && name == IApolloAccountService.PlatformName(account.Platform))
             {
-                ApolloPerson me = new ApolloPerson();
-                me.OpenId = account.OpenId;
-                me.NickName = name + " player";
-                relation.Persons.Add(me);
+                relation.Persons.Add(new ApolloPerson());
             }
             if (onRelationEvent != null)
             {

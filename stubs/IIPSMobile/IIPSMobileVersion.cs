@@ -108,11 +108,6 @@ namespace IIPSMobile
         private ulong m_NowSize;
         private string m_ApkPath;
 
-        /// <summary>
-        /// The path InstallApk accepted; null until then.
-        /// </summary>
-        public string InstalledApkPath { get; private set; }
-
         public IIPSMobileVersionMgr(IIPSMobileVersionCallBackInterface callback, string config)
         {
             m_Callback = callback;
@@ -163,7 +158,6 @@ namespace IIPSMobile
             {
                 return false;
             }
-            InstalledApkPath = path;
             m_State = State.DONE;
             return true;
         }

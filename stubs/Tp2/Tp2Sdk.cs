@@ -1,4 +1,4 @@
-// Stand-in for the anti-cheat SDK (Tp2): it does no checks and records what the game tells it.
+// Stand-in for the anti-cheat SDK (Tp2): it does no checks and records the game status it is told.
 // Global namespace, as SDKService, ChannelUtils and ApolloService use it with no using.
 
 /// <summary>
@@ -20,28 +20,14 @@ public enum Tp2GameStatus
 
 public static class Tp2Sdk
 {
-    public static bool Initialized { get; private set; }
-    public static int GameId { get; private set; }
-    public static string AppKey { get; private set; }
-    public static int AccountType { get; private set; }
-    public static int WorldId { get; private set; }
-    public static string OpenId { get; private set; }
-    public static string RoleId { get; private set; }
     public static Tp2GameStatus GameStatus { get; private set; } = Tp2GameStatus.FRONTEND;
 
     public static void Tp2SdkInitEx(int gameId, string appKey)
     {
-        Initialized = true;
-        GameId = gameId;
-        AppKey = appKey;
     }
 
     public static void Tp2UserLogin(int accountType, int worldId, string openId, string roleId)
     {
-        AccountType = accountType;
-        WorldId = worldId;
-        OpenId = openId;
-        RoleId = roleId;
     }
 
     public static void Tp2SetGamestatus(Tp2GameStatus status)
