@@ -7,7 +7,6 @@ namespace UnityEngine
         WindowsEditor = 7,
         IPhonePlayer = 8,
         WindowsPlayer = 2,
-        Android = 11,
         LinuxPlayer = 13,
     }
 
@@ -25,8 +24,6 @@ namespace UnityEngine
         public static string streamingAssetsPath { get; internal set; } = "StreamingAssets";
 
         public static string persistentDataPath { get; internal set; } = ".";
-
-        public static string temporaryCachePath { get; internal set; } = ".";
 
         public static string version
         {

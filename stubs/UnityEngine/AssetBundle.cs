@@ -131,27 +131,18 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single = 0,
         Additive = 1,
     }
 
-    // Scenes are not rebuilt: loading one only records that it is open.
+    // Scenes are not rebuilt here: loading or unloading one changes nothing in the object tree.
     public static class SceneManager
     {
-        static readonly List<string> s_OpenScenes = new List<string>();
-
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
-            if (mode == LoadSceneMode.Single)
-            {
-                s_OpenScenes.Clear();
-            }
-            s_OpenScenes.Add(sceneName);
         }
 
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
-            s_OpenScenes.Remove(Path.GetFileNameWithoutExtension(sceneName));
             return new AsyncOperation();
         }
     }

@@ -2,13 +2,9 @@
 // (no physics or animation runs).
 namespace UnityEngine
 {
-    public class Collider : Component
+    public class BoxCollider : Component
     {
         public bool enabled { get; set; } = true;
-    }
-
-    public class BoxCollider : Collider
-    {
     }
 
     public class Animation : Behaviour

@@ -7,11 +7,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float m_Seconds;
 
@@ -19,10 +15,6 @@ namespace UnityEngine
         {
             m_Seconds = seconds;
         }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
     }
 
     public abstract class CustomYieldInstruction : IEnumerator
@@ -44,17 +36,12 @@ namespace UnityEngine
         }
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public bool isDone { get; internal set; } = true;
-
-        public float progress
-        {
-            get { return isDone ? 1f : 0f; }
-        }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         object m_Waiting;

@@ -1,6 +1,6 @@
-// The part of the engine stand-in that the host program drives: where the game's data lives, and
-// one frame at a time (Start, Update, coroutines, LateUpdate, then the objects destroyed this frame),
-// as the engine's player loop would.
+// Stand-in for the engine's player loop, driven by the host program: where the game's data lives,
+// and one frame at a time (Start, Update, coroutines, LateUpdate, then the objects destroyed this
+// frame).
 using System.Collections.Generic;
 using System.IO;
 
@@ -9,7 +9,7 @@ namespace UnityEngine
     public static class EngineHost
     {
         static readonly List<Behaviour> s_Behaviours = new List<Behaviour>();
-        static readonly List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> s_DestroyQueue = new List<Object>();
 
         // dataFolder holds Resources/ and StreamingAssets/; persistentFolder is the writable folder.
         public static void Setup(string dataFolder, string persistentFolder)
@@ -17,7 +17,6 @@ namespace UnityEngine
             Application.dataPath = Path.GetFullPath(dataFolder).Replace('\\', '/').TrimEnd('/');
             Application.streamingAssetsPath = Application.dataPath + "/StreamingAssets";
             Application.persistentDataPath = Path.GetFullPath(persistentFolder).Replace('\\', '/').TrimEnd('/');
-            Application.temporaryCachePath = Application.persistentDataPath + "/cache";
             Directory.CreateDirectory(Application.persistentDataPath);
             PlayerPrefs.Load();
         }
@@ -27,9 +26,9 @@ namespace UnityEngine
             s_Behaviours.Add(behaviour);
         }
 
-        internal static void QueueDestroy(Object obj, float delay)
+        internal static void QueueDestroy(Object obj)
         {
-            s_DestroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+            s_DestroyQueue.Add(obj);
         }
 
         public static void Frame(float deltaTime)
@@ -65,13 +64,11 @@ namespace UnityEngine
                     mb.SendMessageByName("LateUpdate");
                 }
             }
-            foreach (KeyValuePair<Object, float> pair in s_DestroyQueue.ToArray())
+            Object[] destroyed = s_DestroyQueue.ToArray();
+            s_DestroyQueue.Clear();
+            foreach (Object obj in destroyed)
             {
-                if (pair.Value <= Time.time)
-                {
-                    s_DestroyQueue.Remove(pair);
-                    pair.Key.DestroyNow();
-                }
+                obj.DestroyNow();
             }
             s_Behaviours.RemoveAll(b => b.m_Destroyed);
         }

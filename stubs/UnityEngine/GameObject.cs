@@ -42,11 +42,6 @@ namespace UnityEngine
             get { return m_Transform; }
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public int layer { get; set; }
 
         public string tag { get; set; } = "Untagged";
@@ -154,29 +149,30 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
+            T[] all = GetComponentsInChildren<T>();
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        // The components of the active objects of this tree.
+        public T[] GetComponentsInChildren<T>()
         {
             List<T> list = new List<T>();
-            CollectInChildren(list, includeInactive);
+            CollectInChildren(list);
             return list.ToArray();
         }
 
-        void CollectInChildren<T>(List<T> list, bool includeInactive)
+        void CollectInChildren<T>(List<T> list)
         {
-            if (!includeInactive && !m_ActiveSelf)
+            if (!m_ActiveSelf)
             {
                 return;
             }
             list.AddRange(GetComponents<T>());
             foreach (Transform child in m_Transform.Children())
             {
-                child.gameObject.CollectInChildren(list, includeInactive);
+                child.gameObject.CollectInChildren(list);
             }
         }
 

@@ -103,18 +103,14 @@ namespace UnityEngine
 
         public Material(Shader shader)
         {
-            this.shader = shader;
             name = shader != null ? shader.name : "";
         }
 
         public Material(Material source)
         {
-            shader = source.shader;
             name = source.name;
             m_Values = new Dictionary<int, object>(source.m_Values);
         }
-
-        public Shader shader { get; }
 
         public void SetFloat(string name, float value)
         {

@@ -25,11 +25,6 @@ namespace UnityEngine
             return new Vector3(v.x, v.y, 0);
         }
 
-        public static implicit operator Vector2(Vector3 v)
-        {
-            return new Vector2(v.x, v.y);
-        }
-
         public override string ToString()
         {
             return string.Format("({0:F1}, {1:F1})", x, y);
@@ -121,11 +116,6 @@ namespace UnityEngine
             return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         }
 
-        public static Vector3 operator -(Vector3 a)
-        {
-            return new Vector3(-a.x, -a.y, -a.z);
-        }
-
         public static Vector3 operator *(Vector3 a, float d)
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
@@ -134,21 +124,6 @@ namespace UnityEngine
         public static Vector3 operator *(float d, Vector3 a)
         {
             return a * d;
-        }
-
-        public static Vector3 operator /(Vector3 a, float d)
-        {
-            return new Vector3(a.x / d, a.y / d, a.z / d);
-        }
-
-        public static bool operator ==(Vector3 a, Vector3 b)
-        {
-            return SqrMagnitude(a - b) < 1e-10f;
-        }
-
-        public static bool operator !=(Vector3 a, Vector3 b)
-        {
-            return !(a == b);
         }
 
         public override bool Equals(object other)
@@ -284,7 +259,7 @@ namespace UnityEngine
         public float b;
         public float a;
 
-        public Color(float r, float g, float b, float a = 1f)
+        public Color(float r, float g, float b, float a)
         {
             this.r = r;
             this.g = g;
@@ -300,11 +275,6 @@ namespace UnityEngine
         public static Color black
         {
             get { return new Color(0, 0, 0, 1); }
-        }
-
-        public static Color clear
-        {
-            get { return new Color(0, 0, 0, 0); }
         }
 
         public static Color Lerp(Color a, Color b, float t)

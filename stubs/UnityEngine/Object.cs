@@ -20,11 +20,6 @@ namespace UnityEngine
             set { m_Name = value; }
         }
 
-        public int GetInstanceID()
-        {
-            return m_InstanceID;
-        }
-
         public override string ToString()
         {
             return string.Format("{0} ({1})", name, GetType().FullName);
@@ -71,15 +66,15 @@ namespace UnityEngine
             m_Destroyed = true;
         }
 
-        public static void Destroy(Object obj, float t = 0)
+        public static void Destroy(Object obj)
         {
             if (!IsNull(obj))
             {
-                EngineHost.QueueDestroy(obj, t);
+                EngineHost.QueueDestroy(obj);
             }
         }
 
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets = false)
+        public static void DestroyImmediate(Object obj)
         {
             if (!IsNull(obj))
             {
@@ -121,11 +116,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return FindObjectOfType(typeof(T)) as T;
         }
     }
 }

@@ -27,22 +27,12 @@ namespace UnityEngine
             File.WriteAllText(FilePath, JsonSerializer.Serialize(s_Values));
         }
 
-        public static bool HasKey(string key)
-        {
-            return s_Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            s_Values.Remove(key);
-        }
-
         public static void SetString(string key, string value)
         {
             s_Values[key] = value;
         }
 
-        public static string GetString(string key, string defaultValue = "")
+        public static string GetString(string key, string defaultValue)
         {
             return s_Values.TryGetValue(key, out string value) ? value : defaultValue;
         }
@@ -52,7 +42,7 @@ namespace UnityEngine
             s_Values[key] = value.ToString(CultureInfo.InvariantCulture);
         }
 
-        public static int GetInt(string key, int defaultValue = 0)
+        public static int GetInt(string key, int defaultValue)
         {
             return s_Values.TryGetValue(key, out string value) && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int result) ? result : defaultValue;
         }

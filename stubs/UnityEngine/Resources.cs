@@ -15,10 +15,6 @@ namespace UnityEngine
     {
         readonly byte[] m_Bytes;
 
-        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text))
-        {
-        }
-
         internal TextAsset(byte[] bytes)
         {
             m_Bytes = bytes;
@@ -27,11 +23,6 @@ namespace UnityEngine
         public string text
         {
             get { return Encoding.UTF8.GetString(m_Bytes); }
-        }
-
-        public byte[] bytes
-        {
-            get { return m_Bytes; }
         }
     }
 

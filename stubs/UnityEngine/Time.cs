@@ -9,8 +9,6 @@ namespace UnityEngine
 
         public static float time { get; private set; }
 
-        public static float deltaTime { get; private set; }
-
         public static int frameCount { get; private set; }
 
         public static float realtimeSinceStartup
@@ -20,7 +18,6 @@ namespace UnityEngine
 
         internal static void Advance(float step)
         {
-            deltaTime = step;
             time += step;
             frameCount++;
         }

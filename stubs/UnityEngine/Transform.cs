@@ -36,10 +36,11 @@ namespace UnityEngine
         public Transform parent
         {
             get { return m_Parent; }
-            set { SetParent(value, true); }
+            set { SetParent(value); }
         }
 
-        public void SetParent(Transform newParent, bool worldPositionStays = true)
+        // The object keeps its place, rotation and scale in the world.
+        void SetParent(Transform newParent)
         {
             if (m_Parent == newParent)
             {
@@ -50,13 +51,10 @@ namespace UnityEngine
             Vector3 worldScale = lossyScale;
             bool wasActive = gameObject.activeInHierarchy;
             SetParentQuiet(newParent);
-            if (worldPositionStays)
-            {
-                Vector3 parentScale = newParent != null ? newParent.lossyScale : Vector3.one;
-                localPosition = newParent != null ? newParent.InverseTransformPoint(worldPosition) : worldPosition;
-                localRotation = newParent != null ? Quaternion.Inverse(newParent.rotation) * worldRotation : worldRotation;
-                localScale = new Vector3(Div(worldScale.x, parentScale.x), Div(worldScale.y, parentScale.y), Div(worldScale.z, parentScale.z));
-            }
+            Vector3 parentScale = newParent != null ? newParent.lossyScale : Vector3.one;
+            localPosition = newParent != null ? newParent.InverseTransformPoint(worldPosition) : worldPosition;
+            localRotation = newParent != null ? Quaternion.Inverse(newParent.rotation) * worldRotation : worldRotation;
+            localScale = new Vector3(Div(worldScale.x, parentScale.x), Div(worldScale.y, parentScale.y), Div(worldScale.z, parentScale.z));
             if (wasActive != gameObject.activeInHierarchy)
             {
                 gameObject.NotifyActiveChanged(!wasActive);
@@ -89,11 +87,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return m_Children[index];
-        }
-
-        public Transform root
-        {
-            get { return m_Parent == null ? this : m_Parent.root; }
         }
 
         // Finds a direct child by name, or a descendant by a path "a/b/c".
