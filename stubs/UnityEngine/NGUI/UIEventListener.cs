@@ -9,7 +9,6 @@ public class UIEventListener : MonoBehaviour
     public delegate void BoolDelegate(GameObject go, bool state);
     public delegate void VectorDelegate(GameObject go, Vector2 delta);
 
-    public VoidDelegate onClick;
     public BoolDelegate onPress;
     public BoolDelegate onHover;
     public VectorDelegate onDrag;
@@ -20,14 +19,6 @@ public class UIEventListener : MonoBehaviour
     {
         UIEventListener listener = go.GetComponent<UIEventListener>();
         return listener != null ? listener : go.AddComponent<UIEventListener>();
-    }
-
-    void OnClick()
-    {
-        if (onClick != null)
-        {
-            onClick(gameObject);
-        }
     }
 
     void OnPress(bool isPressed)

@@ -95,7 +95,6 @@ public static class UIDrawCall
         None,
         TextureMask,
         SoftClip,
-        ConstrainButDontClip,
     }
 }
 

@@ -7,10 +7,7 @@ public class UIBasicSprite : UIWidget
     public enum Type
     {
         Simple,
-        Sliced,
-        Tiled,
         Filled,
-        Advanced,
     }
 
     public Type type = Type.Simple;
