@@ -18,6 +18,14 @@ function OnAppEvent(json)
     mainAppEvent(json)
 end
 
+-- Counts the panels closed, for the demos to wait on.
+PanelsClosed = 0
+local mainDestroyPanel = OnDestroyPanel
+function OnDestroyPanel(panel)
+    PanelsClosed = PanelsClosed + 1
+    mainDestroyPanel(panel)
+end
+
 function Demo(name, fn)
     demos[#demos + 1] = { name = name, co = coroutine.create(fn) }
 end

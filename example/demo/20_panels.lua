@@ -2,12 +2,7 @@
 -- item list), then closed through its close callback, which keeps it half a second more.
 Demo("panels", function()
     local ps = CS.PanelService.Get()
-    local mainDestroyPanel = OnDestroyPanel
-    local closed = false
-    function OnDestroyPanel(panel)
-        closed = true
-        mainDestroyPanel(panel)
-    end
+    local closedBefore = PanelsClosed
     print("demo: panel config parsed " .. tostring(ps:ParsePanelConfig("config/panel_hud", 20)))
     ps:SetOpenCallback("hud_open", function(panel) print("demo: panel " .. panel:GetPanelObject().name .. " opened") end)
     ps:SetCloseCallback("hud_close", function(panel)
@@ -31,11 +26,10 @@ Demo("panels", function()
 
     ps:DestroyPanelInstance(hud)
     local frames = 0
-    while not closed do
+    while PanelsClosed == closedBefore do
         Wait(1)
         frames = frames + 1
     end
-    OnDestroyPanel = mainDestroyPanel
     print("demo: panel hud closed after " .. frames .. " frames")
     ps:ClearPanelGroup(20)
 end)

@@ -20,12 +20,7 @@ end
 
 Demo("panel events", function()
     local ps = CS.PanelService.Get()
-    local mainDestroyPanel = OnDestroyPanel
-    local closed = false
-    function OnDestroyPanel(panel)
-        closed = true
-        mainDestroyPanel(panel)
-    end
+    local closedBefore = PanelsClosed
     ps:ParsePanelConfig("config/panel_shop", 25)
     local shop = ps:CreatePanelInstance("shop", false, 0, nil, "%item", { { price = 100 }, { price = 250 } })
     local bought = 0
@@ -51,7 +46,6 @@ Demo("panel events", function()
     sound:GetComponent(typeof(CS.UIToggle)).value = false
 
     Click(root:Find("close").gameObject)
-    print("demo: shop closed on trigger " .. tostring(closed))
-    OnDestroyPanel = mainDestroyPanel
+    print("demo: shop closed on trigger " .. tostring(PanelsClosed > closedBefore))
     ps:ClearPanelGroup(25)
 end)
