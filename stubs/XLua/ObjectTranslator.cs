@@ -479,21 +479,32 @@ return h
             }
         }
 
+        // Pushes the type's table from the given cache, running the type's wrapper loader first if
+        // it has not run; false when the type has none there.
+        private bool PushLoaded(IntPtr L, Dictionary<Type, int> cache, Type type)
+        {
+            int reference;
+            if (!cache.ContainsKey(type))
+            {
+                EnsureLoaded(L, type);
+            }
+            if (!cache.TryGetValue(type, out reference))
+            {
+                return false;
+            }
+            LuaAPI.State(L).RawGetInteger(Registry, reference);
+            return true;
+        }
+
         // The metatable of a type's objects: the members registered by the wrappers of the type and
         // of its base types (nearest first), then its public members by reflection.
         private void PushMetatable(IntPtr L, Type type)
         {
-            KeraLua.Lua s = LuaAPI.State(L);
-            int reference;
-            if (!metatables.TryGetValue(type, out reference))
+            if (PushLoaded(L, metatables, type))
             {
-                EnsureLoaded(L, type);
-            }
-            if (metatables.TryGetValue(type, out reference))
-            {
-                s.RawGetInteger(Registry, reference);
                 return;
             }
+            KeraLua.Lua s = LuaAPI.State(L);
             s.NewTable();
             int mt = s.GetTop();
             s.PushBoolean(true);
@@ -582,17 +593,11 @@ return h
 
         internal void PushClassTable(IntPtr L, Type type)
         {
-            KeraLua.Lua s = LuaAPI.State(L);
-            int reference;
-            if (!classTables.TryGetValue(type, out reference))
+            if (PushLoaded(L, classTables, type))
             {
-                EnsureLoaded(L, type);
-            }
-            if (classTables.TryGetValue(type, out reference))
-            {
-                s.RawGetInteger(Registry, reference);
                 return;
             }
+            KeraLua.Lua s = LuaAPI.State(L);
             s.PushNil();
             s.NewTable();
             s.NewTable();
