@@ -821,19 +821,25 @@ return h
             object o = Activator.CreateInstance(type);
             foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (!field.IsInitOnly && PushField(s, idx, field.Name))
+                if (!field.IsInitOnly)
                 {
-                    field.SetValue(o, GetObject(L, -1, field.FieldType));
+                    if (PushField(s, idx, field.Name))
+                    {
+                        field.SetValue(o, GetObject(L, -1, field.FieldType));
+                    }
+                    s.Pop(1);
                 }
-                s.Pop(1);
             }
             foreach (PropertyInfo property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (property.GetSetMethod() != null && property.GetIndexParameters().Length == 0 && PushField(s, idx, property.Name))
+                if (property.GetSetMethod() != null && property.GetIndexParameters().Length == 0)
                 {
-                    property.SetValue(o, GetObject(L, -1, property.PropertyType));
+                    if (PushField(s, idx, property.Name))
+                    {
+                        property.SetValue(o, GetObject(L, -1, property.PropertyType));
+                    }
+                    s.Pop(1);
                 }
-                s.Pop(1);
             }
             return o;
         }

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class LuaTests
@@ -46,5 +47,16 @@ public class LuaTests
         StartApp();
         LuaService.Get().ChannelEvent(new ApolloUpdateData { eventID = "update_app_optional" });
         Assert.Equal("update_app_optional", TestEngine.Lua("return lastEvent"));
+    }
+
+    [Fact]
+    public void ATableStandsForAStructArgumentFollowedByOthers()
+    {
+        PanelTests.StartApp();
+        TestEngine.Lua("ps:CreatePanelInstanceWithAttach('hud', { x = 10, y = -20, z = 0.5 }, nil, nil, false, false, 0, nil, '%widget', { score = 7, icon = 'star' })");
+        Transform hud = PanelTests.Panel("hud");
+        Assert.Equal(new Vector3(10, -20, 0), hud.localPosition);
+        Assert.Equal(0.5f, hud.localScale.x);
+        Assert.Equal("Score: 7", hud.Find("title").GetComponent<UILabel>().text);
     }
 }

@@ -17,7 +17,7 @@ public class PanelTests
         {""panelID"":""toast"",""panelPrefab"":""ui/tip"",""closeTime"":0.2,""closeCallbackID"":""fade""}
     ]}";
 
-    static void StartApp(string config = Config)
+    internal static void StartApp(string config = Config)
     {
         TestEngine.Start();
         TestEngine.Write("Resources/ui/panels.json", config);
@@ -29,7 +29,7 @@ public class PanelTests
         TestEngine.Lua("ps = CS.PanelService.Get() ps:ParsePanelConfig('ui/panels', 1)");
     }
 
-    static Transform Panel(string name)
+    internal static Transform Panel(string name)
     {
         return GameObject.Find("ui_root").transform.Find(name);
     }
