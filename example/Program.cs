@@ -23,6 +23,7 @@ public static class Program
             Directory.Delete(persistentFolder, true);
         }
         EngineHost.Setup(dataFolder, persistentFolder);
+        Input.SetLocation(new double[] { 116.397, 39.909 });
 
         Scene.Create();
         GameObject main = new GameObject("app_main");

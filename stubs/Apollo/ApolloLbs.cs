@@ -1,5 +1,8 @@
-// Stand-in for the platform SDK's (Apollo) location service: there is no position source here, so
-// GetLocationInfo answers through onLocationGotEvent with a failed result described as "unknown".
+// Stand-in for the platform SDK's (Apollo) location service, which asks the device: GetLocationInfo
+// answers through onLocationGotEvent with the position the host gives the engine stand-in
+// (Input.SetLocation), or with a failed result described as "unknown" when it gives none.
+using UnityEngine;
+
 namespace Apollo
 {
     public delegate void OnLocationGotNotifyHandle(ApolloLocation location);
@@ -19,8 +22,18 @@ namespace Apollo
         public void GetLocationInfo()
         {
             ApolloLocation location = new ApolloLocation();
-            location.Result = ApolloResult.E_ApolloResult_Error;
-            location.Desc = "unknown";
+            if (Input.location != null)
+            {
+                location.Result = ApolloResult.E_ApolloResult_Succ;
+                location.Desc = "device";
+                location.Longitude = Input.location[0];
+                location.Latitude = Input.location[1];
+            }
+            else
+            {
+                location.Result = ApolloResult.E_ApolloResult_Error;
+                location.Desc = "unknown";
+            }
             if (onLocationGotEvent != null)
             {
                 onLocationGotEvent(location);

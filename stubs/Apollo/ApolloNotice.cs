@@ -1,6 +1,9 @@
-// Stand-in for the platform SDK's (Apollo) notice service: no notices are published here, so
-// GetNoticeData answers with none for every scene.
+// Stand-in for the platform SDK's (Apollo) notice service, a server not had here: GetNoticeData
+// answers the notices published for the scene, read from StreamingAssets/notice/<sceneId>.txt (one
+// notice a line), and none when there is no such file.
 using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
 
 namespace Apollo
 {
@@ -19,6 +22,14 @@ namespace Apollo
         public void GetNoticeData(APOLLO_NOTICETYPE type, string sceneId, ref ApolloNoticeInfo info)
         {
             info = new ApolloNoticeInfo();
+            string path = Application.streamingAssetsPath + "/notice/" + sceneId + ".txt";
+            if (File.Exists(path))
+            {
+                foreach (string line in File.ReadAllLines(path))
+                {
+                    info.DataList.Add(new ApolloNoticeData { MsgContent = line });
+                }
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the platform SDK's (Apollo) billing: every Pay answers through PayEvent, and the answer
-// is unpaid (cancelled) unless a test sets IApolloPayService.Answer. A pay without a signed-in account
+// is unpaid (cancelled) unless a test sets IApolloPayService.Answer, which is internal: only the test
+// assembly sees it (stubs/Stubs.csproj), so no script or setting can. A pay without a signed-in account
 // asks for a relogin; a pay without an offer id is a parameter error.
 namespace Apollo
 {
@@ -48,7 +49,7 @@ namespace Apollo
     public class IApolloPayService
     {
         // The answer every Pay gives; only a test's own call may set it to a paid result.
-        public static APO_PAY_RESULT Answer = APO_PAY_RESULT.APO_PAY_RESULT_CANCEL;
+        internal static APO_PAY_RESULT Answer = APO_PAY_RESULT.APO_PAY_RESULT_CANCEL;
 
         public event OnApolloPayEventHandle PayEvent;
 

@@ -1,5 +1,5 @@
-// Stand-in for the engine's device APIs: screen size and touches are set by the host, vibration is
-// counted, device information describes this machine and the stand-in's CPU renderer.
+// Stand-in for the engine's device APIs: screen size, touches and location are set by the host,
+// vibration is counted, device information describes this machine and the stand-in's CPU renderer.
 using System;
 using System.Runtime.InteropServices;
 
@@ -41,6 +41,15 @@ namespace UnityEngine
         public static void SetTouches(params Touch[] touches)
         {
             s_Touches = touches ?? new Touch[0];
+        }
+
+        // Not part of the engine: the device's position that the host gives, as { longitude,
+        // latitude } in degrees; null when it gives none.
+        public static double[] location { get; private set; }
+
+        public static void SetLocation(double[] longitudeLatitude)
+        {
+            location = longitudeLatitude;
         }
     }
 

@@ -77,6 +77,8 @@ public class LoginTests
         ApolloService channel = StartApp();
         channel.Login("guest");
         Events();
+        // The switch is out of Lua's reach.
+        TestEngine.Lua("pcall(function() CS.Apollo.IApolloPayService.Answer = CS.Apollo.APO_PAY_RESULT.APO_PAY_RESULT_SUCC end)");
         channel.Pay("60", 1, "1");
         Assert.Equal("midas_pay_result", Events());
         Assert.Equal("cancel coin 0", TestEngine.Lua("local p = last.midas_pay_result return p.payResult .. ' ' .. p.payType .. ' ' .. p.realSaveNum"));
@@ -139,5 +141,40 @@ public class LoginTests
         channel.Login("guest");
         channel.Logout();
         Assert.Equal("other", TestEngine.Lua("return last.login_game_center.loginCenterType"));
+    }
+
+    [Fact]
+    public void NoticesBeforeLoginAreThePublishedOnesOfSceneOne()
+    {
+        ApolloService channel = StartApp();
+        string notices = TestEngine.Write("StreamingAssets/notice/1.txt", "Down for maintenance\nBack at 04:00\n");
+        channel.ShowNotice("1");
+        Assert.Equal("get_notice_before_login", Events());
+        Assert.Equal("true 2 Back at 04:00", TestEngine.Lua(
+            "local n = last.get_notice_before_login return tostring(n.offServer) .. ' ' .. n.noticeCount .. ' ' .. n.noticeList[1]"));
+
+        File.Delete(notices);
+        channel.ShowNotice("1");
+        Assert.Equal("false 0", TestEngine.Lua(
+            "local n = last.get_notice_before_login return tostring(n.offServer) .. ' ' .. n.noticeCount"));
+    }
+
+    [Fact]
+    public void LocationIsTheDevicePositionOrFailsWithoutOne()
+    {
+        ApolloService channel = StartApp();
+        try
+        {
+            Input.SetLocation(new double[] { 116.5, 39.75 });
+            channel.GetLocationInfo();
+            Assert.Equal("location_info", Events());
+            Assert.Equal("0 116.5 39.75", TestEngine.Lua("local l = last.location_info return l.result .. ' ' .. l.longitude .. ' ' .. l.latitude"));
+        }
+        finally
+        {
+            Input.SetLocation(null);
+        }
+        channel.GetLocationInfo();
+        Assert.Equal("1 unknown", TestEngine.Lua("local l = last.location_info return l.result .. ' ' .. l.desc"));
     }
 }
