@@ -3,9 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// The start: the first scene holds this component. It creates and initialises the services, drives
-/// them each frame and destroys them when it goes away. BundlePatcher restarts the app by destroying
-/// it and adding a new one; the old one is destroyed at the end of that frame, so the services are
-/// created in Start, which runs after that.
+/// them each frame and destroys them when it goes away, but for the channel, which lasts until the app
+/// quits. BundlePatcher restarts the app by destroying it and adding a new one; the old one is destroyed
+/// at the end of that frame, so the services are created in Start, which runs after that.
 /// </summary>
 public class AppMain : MonoBehaviour
 {
@@ -51,7 +51,16 @@ public class AppMain : MonoBehaviour
             m_ChannelUtils = gameObject.AddComponent<ChannelUtils>();
         }
         m_ChannelUtils.SetAppName(appName);
-        m_ApolloService = ChannelService.Create(LuaService.Get(), appName, m_ChannelUtils);
+        // The channel, and its sign-in, stays across a patch restart; it sends its data to the new Lua.
+        m_ApolloService = ChannelService.GetApolloService();
+        if (m_ApolloService != null)
+        {
+            m_ApolloService.InitializeRestart();
+        }
+        else
+        {
+            m_ApolloService = ChannelService.Create(LuaService.Get(), appName, m_ChannelUtils);
+        }
         NSDKService.Get().Initalize(LuaService.Get());
         PingUtils.Create(gameObject, LuaService.Get());
 
@@ -78,7 +87,6 @@ public class AppMain : MonoBehaviour
     {
         if (m_Started)
         {
-            ChannelService.Destroy();
             NSDKService.Get().Destroy();
             PanelService.Get().Destroy();
             AudioService.Get().Destroy();
@@ -86,5 +94,10 @@ public class AppMain : MonoBehaviour
         }
         LuaService.Get().Destroy();
         Debug.Log("AppMain destroyed");
+    }
+
+    void OnApplicationQuit()
+    {
+        ChannelService.Destroy();
     }
 }

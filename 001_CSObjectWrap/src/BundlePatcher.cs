@@ -57,10 +57,7 @@ public class BundlePatcher
     {
         m_BundleService = bundleService;
         m_TaskService = taskService;
-        if (!m_AppRestart)
-        {
-            m_AppMainTarget = appMain;
-        }
+        m_AppMainTarget = appMain;
 
         return true;
     }
@@ -292,6 +289,7 @@ public class BundlePatcher
         m_BundleDownloadDelegate = null;
         m_BundleDownloadNext = 0;
         m_DownloadError = false;
+        m_AppRestart = false;
     }
 
     /// <summary>
@@ -412,6 +410,7 @@ public class BundlePatcher
                         }
                     }
                     m_DownloadError = true;
+                    m_BundleRequestList[downloadData] = null;
 
                     List<BundleDownloadData> bundleRequest = new List<BundleDownloadData>(m_BundleRequestList.Keys);
                     for (int i = 0; i < bundleRequest.Count; ++i)
@@ -514,6 +513,7 @@ public class BundlePatcher
         {
             // restart app if asset is used
             PatchStop();
+            m_AppRestart = true;
             if (m_AppMainTarget != null)
             {
                 GameObject taget = m_AppMainTarget.gameObject;

@@ -21,10 +21,10 @@ public class PatchTests
         return zip.ToArray();
     }
 
-    static string FileJson(string name, byte[] bytes, string md5 = null)
+    static string FileJson(string name, byte[] bytes, string ver = "2")
     {
-        md5 = md5 ?? BundlePatcher.MD5ToString(MD5.HashData(bytes));
-        return "{\"bundleName\":\"" + name + "\",\"bundleVer\":\"2\",\"bundleMD5\":\"" + md5 + "\",\"bundleSize\":" + bytes.Length + ",\"dependList\":[]}";
+        string md5 = BundlePatcher.MD5ToString(MD5.HashData(bytes));
+        return "{\"bundleName\":\"" + name + "\",\"bundleVer\":\"" + ver + "\",\"bundleMD5\":\"" + md5 + "\",\"bundleSize\":" + bytes.Length + ",\"dependList\":[]}";
     }
 
     static void Serve(TestHttpServer server, string path, string text)
@@ -35,6 +35,19 @@ public class PatchTests
         }
     }
 
+    // Serves /patch_list: patch ver, whose common bundle holds text in config/info.txt; a refused
+    // bundle is served other bytes than the list's md5 and size.
+    static void ServePatch(TestHttpServer server, string ver, string text, bool refused = false)
+    {
+        byte[] common = Bundle("config/info.txt", text);
+        lock (server.Files)
+        {
+            server.Files["/patch/common.bundle"] = refused ? Bundle("config/info.txt", "refused") : common;
+        }
+        Serve(server, "/patch_list", "{\"patchVer\":\"" + ver + "\",\"patchAppName\":\"game\",\"patchUrl\":\"" + server.Url + "/patch\",\"bundleList\":["
+            + FileJson("common", common, ver) + "]}");
+    }
+
     // A fresh patcher for each test, as a fresh start of the program has.
     static void StartApp()
     {
@@ -42,7 +55,7 @@ public class PatchTests
         TestEngine.Start();
         TestEngine.Write("Resources/lua/main.txt", @"
             events = {}
-            function OnChannelEvent(d) events[#events + 1] = d.eventID .. ':' .. d.patchVersion end
+            function OnChannelEvent(d) events[#events + 1] = d.eventID .. ':' .. tostring(d.patchVersion) end
             function Download(url)
                 result = nil
                 CS.BundlePatcher.Get():DownloadPatch(url, function(progress, total, err, file)
@@ -63,13 +76,26 @@ public class PatchTests
         return TestEngine.Lua("return result");
     }
 
+    // Asks for the patch and runs frames until BundlePatcher has restarted the app on it.
+    static void DownloadAndRestart(string url)
+    {
+        AppMain app = GameObject.Find("app_main").GetComponent<AppMain>();
+        TestEngine.Lua("Download('" + url + "')");
+        for (int i = 0; i < 1000 && GameObject.Find("app_main").GetComponent<AppMain>() == app; i++)
+        {
+            TestEngine.Frames(1);
+            System.Threading.Thread.Sleep(10);
+        }
+        TestEngine.Frames(1);
+        Assert.NotSame(app, GameObject.Find("app_main").GetComponent<AppMain>());
+    }
+
     [Fact]
     public void PatchDownloadsChangedBundlesAndRestartsTheApp()
     {
         using (TestHttpServer server = new TestHttpServer())
         {
             StartApp();
-            AppMain firstApp = GameObject.Find("app_main").GetComponent<AppMain>();
             byte[] common = Bundle("config/info.txt", "patched");
             byte[] extra = Bundle("extra/a.txt", "a");
             server.Files["/patch/common.bundle"] = common;
@@ -79,19 +105,11 @@ public class PatchTests
             // The list is found behind a redirect.
             server.Redirects["/moved"] = server.Url + "/patch_list";
 
-            TestEngine.Lua("Download('" + server.Url + "/moved')");
-            for (int i = 0; i < 1000 && GameObject.Find("app_main").GetComponent<AppMain>() == firstApp; i++)
-            {
-                TestEngine.Frames(1);
-                System.Threading.Thread.Sleep(10);
-            }
-            TestEngine.Frames(1);
+            DownloadAndRestart(server.Url + "/moved");
             string folder = Path.Combine(Application.persistentDataPath, "bundle/game");
             Assert.True(BundlePatcher.IsFileSame(folder + "/common.bundle", BundlePatcher.MD5ToString(MD5.HashData(common)), common.Length));
             Assert.True(BundlePatcher.GetFileValidationData(folder + "/extra.bundle", out string md5, out long size));
             Assert.Equal((BundlePatcher.MD5ToString(MD5.HashData(extra)), (long)extra.Length), (md5, size));
-            AppMain restarted = GameObject.Find("app_main").GetComponent<AppMain>();
-            Assert.NotSame(firstApp, restarted);
             Assert.Equal("patch_version:2", TestEngine.Lua("return events[1]"));
             Assert.Equal("patched", AssetService.Get().LoadTextResource("config/info", 0).text);
             // Asked again after the restart, the patch is done.
@@ -100,7 +118,7 @@ public class PatchTests
     }
 
     [Fact]
-    public void PatchListAndBundlesAreChecked()
+    public void PatchListAndBundlesAreCheckedAndTheRetryFetchesARefusedBundleAgain()
     {
         using (TestHttpServer server = new TestHttpServer())
         {
@@ -110,11 +128,48 @@ public class PatchTests
 
             Assert.StartsWith("download patch data failure: 404", (string)Download(server.Url + "/missing"));
 
-            byte[] common = Bundle("config/info.txt", "patched");
-            server.Files["/patch/common.bundle"] = common;
-            Serve(server, "/patch_list", "{\"patchVer\":\"2\",\"patchAppName\":\"game\",\"patchUrl\":\"" + server.Url + "/patch\",\"bundleList\":["
-                + FileJson("common", common, "00000000000000000000000000000000") + "]}");
+            ServePatch(server, "2", "patched", true);
             Assert.StartsWith("validation failure", (string)Download(server.Url + "/patch_list"));
+            ServePatch(server, "2", "patched");
+            DownloadAndRestart(server.Url + "/patch_list");
+            Assert.Equal("patched", AssetService.Get().LoadTextResource("config/info", 0).text);
+        }
+    }
+
+    [Fact]
+    public void AfterAStopOrARestartTheNextPatchDownloadsAndRestartsTheApp()
+    {
+        using (TestHttpServer server = new TestHttpServer())
+        {
+            StartApp();
+            ServePatch(server, "2", "v2", true);
+            Assert.StartsWith("validation failure", (string)Download(server.Url + "/patch_list"));
+            TestEngine.Lua("CS.BundlePatcher.Get():PatchStop()");
+            ServePatch(server, "2", "v2");
+            DownloadAndRestart(server.Url + "/patch_list");
+            Assert.Equal("v2", AssetService.Get().LoadTextResource("config/info", 0).text);
+            // The restarted app's first ask is answered done.
+            Assert.Equal("nil:1", Download(server.Url + "/patch_list"));
+
+            ServePatch(server, "3", "v3");
+            DownloadAndRestart(server.Url + "/patch_list");
+            Assert.Equal("v3", AssetService.Get().LoadTextResource("config/info", 0).text);
+        }
+    }
+
+    [Fact]
+    public void APatchRestartKeepsTheSignedInChannel()
+    {
+        using (TestHttpServer server = new TestHttpServer())
+        {
+            StartApp();
+            TestEngine.Lua("CS.ChannelService.GetApolloService():Login('guest')");
+            ulong uin = ChannelService.GetApolloService().GetUin();
+            Assert.NotEqual(0UL, uin);
+            ServePatch(server, "2", "v2");
+            DownloadAndRestart(server.Url + "/patch_list");
+            Assert.Equal(uin, ChannelService.GetApolloService().GetUin());
+            Assert.Contains("jump_update_data:nil", (string)TestEngine.Lua("return table.concat(events, ' ')"));
         }
     }
 }
