@@ -3,10 +3,10 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// The host: plays the engine's part. It points the engine stand-in at the data folder, creates the
-/// GameObjects the first scene holds, adds AppMain, runs the frames and quits. Once the app has
-/// started it runs the README's example scripts (example/demo.lua, example/demo/*.lua) in the app's
-/// Lua environment and steps them each frame.
+/// The host: plays the engine's part. It points the engine stand-in at the data folder, gives the
+/// device a position, creates the GameObjects the first scene holds, adds AppMain, runs the frames
+/// and quits. Once the app has started it runs the README's example scripts (example/demo.lua,
+/// example/demo/*.lua) in the app's Lua environment and steps them each frame.
 /// Usage: example [dataFolder (default Assets/)] [frames (default 900)]
 /// </summary>
 public static class Program
