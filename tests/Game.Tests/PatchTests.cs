@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.IO.Compression;
 using System.Reflection;
@@ -13,7 +14,10 @@ public class PatchTests
         MemoryStream zip = new MemoryStream();
         using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
         {
-            using (StreamWriter writer = new StreamWriter(archive.CreateEntry(entry).Open()))
+            ZipArchiveEntry zipEntry = archive.CreateEntry(entry);
+            // A fixed time, so the same text always gives the same bytes and md5.
+            zipEntry.LastWriteTime = new DateTimeOffset(2020, 1, 1, 0, 0, 0, TimeSpan.Zero);
+            using (StreamWriter writer = new StreamWriter(zipEntry.Open()))
             {
                 writer.Write(text);
             }
