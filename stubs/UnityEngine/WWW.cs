@@ -17,7 +17,8 @@ namespace UnityEngine
 
         readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
         readonly Task m_Task;
-        readonly int m_StartFrame = Time.frameCount;
+        // The frame in which the request ended (for a file, the one it was made in).
+        int m_EndFrame = Time.frameCount;
         byte[] m_Bytes = new byte[0];
         string m_Error;
         Dictionary<string, string> m_Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -71,14 +72,19 @@ namespace UnityEngine
             {
                 m_Error = e.Message;
             }
+            finally
+            {
+                m_EndFrame = Time.frameCount;
+            }
         }
 
         public string url { get; private set; }
 
-        // As in the engine, a request is never done in the frame it was made.
+        // As in the engine, a request's state changes between frames: it is done from the frame after
+        // the one in which it ended, so never in the frame it was made.
         public bool isDone
         {
-            get { return m_Task.IsCompleted && Time.frameCount > m_StartFrame; }
+            get { return m_Task.IsCompleted && Time.frameCount > m_EndFrame; }
         }
 
         public override bool keepWaiting
