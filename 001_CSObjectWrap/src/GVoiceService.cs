@@ -207,6 +207,7 @@ public class GVoiceService
             {
                 PlayRecordFileData recorddata = new PlayRecordFileData();
                 recorddata.eventID = "gvoice_play_record_complete";
+                recorddata.filePath = filepath;
                 m_LuaService.ChannelEvent(recorddata);
             }
         }

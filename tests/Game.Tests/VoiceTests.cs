@@ -44,7 +44,9 @@ public class VoiceTests
         TestEngine.Frames(14);
         Assert.Null(Event("gvoice_play_record_complete"));
         TestEngine.Frames(2);
-        Assert.NotNull(Event("gvoice_play_record_complete"));
+        string played = (string)Event("gvoice_play_record_complete", "filePath");
+        Assert.Contains("/GvoiceRecord/DownLoad/", played);
+        Assert.True(System.IO.File.Exists(played));
     }
 
     [Fact]
