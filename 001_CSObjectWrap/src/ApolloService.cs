@@ -609,9 +609,12 @@ public class ApolloService : ChannelInterface
         {
             m_AccountService.Logout();
         }
-        m_Connector.Disconnect();
-        IApollo.Instance.DestroyApolloConnector(m_Connector);
-        m_Connector = null;
+        if (m_Connector != null)
+        {
+            m_Connector.Disconnect();
+            IApollo.Instance.DestroyApolloConnector(m_Connector);
+            m_Connector = null;
+        }
 
         m_WakeupPlatform = ApolloPlatform.E_Platform_NULL;
 
@@ -1334,7 +1337,7 @@ public class ApolloService : ChannelInterface
         }
 
         ApolloShareEventData eventData = new ApolloShareEventData();
-        eventData.result = (int)result.result;
+        eventData.result = result != null ? (int)result.result : (int)ApolloResult.E_ApolloResult_Error;
         eventData.eventID = "channel_share_result";
         if (m_LuaService != null)
         {

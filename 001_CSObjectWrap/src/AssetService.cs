@@ -448,9 +448,9 @@ public class AssetService
         }
 
         if (m_AssetAsyncCompleteList.Count != 0) {
-            var enumer = m_AssetAsyncCompleteList.GetEnumerator();
-            while(enumer.MoveNext()) {
-                var loadData = enumer.Current;
+            // Walked node by node, since a callback may remove another asset's entry from the list.
+            for (var node = m_AssetAsyncCompleteList.First; node != null; node = node.Next) {
+                var loadData = node.Value;
                 // Cleared before the callbacks run, so a callback that calls LoadAsset on the same
                 // path sees the asset as loaded.
                 loadData.assetData.asyncLoadData = null;
@@ -540,6 +540,11 @@ public class AssetService
 
     public void UnloadSceneResource(string path)
     {
+        // The scene was opened by its file name, as in LoadSceneResource.
+        int posSeperator = path.LastIndexOf('/');
+        if (posSeperator >= 0) {
+            path = path.Substring(posSeperator + 1);
+        }
         UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(path);
     }
 

@@ -186,8 +186,10 @@ public class AudioInstance
     public void SetEnable(bool enable)
     {
         if( enable) {
-            // Reads m_AudioSource directly, so this needs an instance that has played or been set
-            // up at least once.
+            // An instance that has not played yet has no AudioSource and nothing to resume.
+            if (m_AudioSource == null) {
+                return;
+            }
             Play(m_AudioSource.loop, m_AutoRelease);
         }
         else {

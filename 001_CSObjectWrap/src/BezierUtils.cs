@@ -51,11 +51,11 @@ public class BezierUtils {
         }
         else if (alignType == 1)
         {
-            t = 1 - proportion;
+            t = 0;
         }
         else if (alignType == 2)
         {
-            t = 0;
+            t = 1 - proportion;
         }
 
         // A single segment gives one point at the start t.

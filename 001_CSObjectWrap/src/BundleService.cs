@@ -391,24 +391,27 @@ public class BundleService
             {
                 // init first
                 bundleData.assetBundle = assetBundle;
+            }
 
-                // load dependencies
-                if (bundleData.dependList != null)
+            // load dependencies, which an uncached bundle needs as well
+            if (bundleData.dependList != null)
+            {
+                for (int iDepend = 0; iDepend < bundleData.dependList.Length; ++iDepend)
                 {
-                    for (int iDepend = 0; iDepend < bundleData.dependList.Length; ++iDepend)
+                    AssetBundleData dependData = bundleData.dependList[iDepend];
+                    if (dependData.assetBundle == null)
                     {
-                        AssetBundleData dependData = bundleData.dependList[iDepend];
+                        dependData.assetBundle = AssetBundle.LoadFromFile(dependData.assetBundlePath);
                         if (dependData.assetBundle == null)
                         {
-                            dependData.assetBundle = AssetBundle.LoadFromFile(dependData.assetBundlePath);
-                            if (dependData.assetBundle == null)
-                            {
-                                Debug.LogErrorFormat("dependency fail to load, {0}", dependData.assetBundlePath);
-                            }
+                            Debug.LogErrorFormat("dependency fail to load, {0}", dependData.assetBundlePath);
                         }
                     }
                 }
+            }
 
+            if (!noCache)
+            {
                 //make group belongs to it which can't be unloaded
                 AddActiveGroup(bundleData, groupIndex);
             }
@@ -460,7 +463,8 @@ public class BundleService
             {
                 Debug.LogErrorFormat("FATAL, group not found in ref list, {0}", groupIndex);
             }
-            if (data.refGroupList.Count <= 0)
+            // A bundle already unloaded by RemovePatchData has none left to unload.
+            if (data.refGroupList.Count <= 0 && data.assetBundle != null)
             {
                 data.assetBundle.Unload(true);
                 data.assetBundle = null;

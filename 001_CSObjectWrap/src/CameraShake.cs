@@ -26,8 +26,9 @@ public class CameraShake : MonoBehaviour
         m_ShakePeriod = 1.0f / shakeFrequency;
         m_NextShakeTime = Time.time + shakeDelay;
 
-        // Find returns null if no object has this name, and GetComponent on it then throws.
-        m_ShakeCamera = GameObject.Find(shakeCameraName).GetComponent<Camera>();
+        // Without an object of this name there is no camera to shake.
+        GameObject cameraObject = GameObject.Find(shakeCameraName);
+        m_ShakeCamera = cameraObject != null ? cameraObject.GetComponent<Camera>() : null;
         if (m_ShakeCamera != null)
         {
             m_ShakeCameraRect = m_ShakeCamera.rect;
@@ -38,8 +39,8 @@ public class CameraShake : MonoBehaviour
     {
         if (m_ShakeCamera != null)
         {
-            // Restores the size but puts the origin at zero, not at the saved rect's origin.
-            m_ShakeCamera.rect = new Rect(0, 0, m_ShakeCameraRect.width, m_ShakeCameraRect.height);
+            // Restores the saved rect.
+            m_ShakeCamera.rect = new Rect(m_ShakeCameraRect.x, m_ShakeCameraRect.y, m_ShakeCameraRect.width, m_ShakeCameraRect.height);
         }
     }
 
@@ -65,7 +66,7 @@ public class CameraShake : MonoBehaviour
             // direction.
             shake = Quaternion.AngleAxis(Random.Range(0f, 360f), Vector3.forward) * shake;
 
-            m_ShakeCamera.rect = new Rect(shake.x, shake.y,
+            m_ShakeCamera.rect = new Rect(m_ShakeCameraRect.x + shake.x, m_ShakeCameraRect.y + shake.y,
                                           m_ShakeCameraRect.width, m_ShakeCameraRect.height);
 
             // Vibrates at most once per component instance, whatever the number of shake steps.

@@ -350,6 +350,8 @@ public class ChannelUtils : MonoBehaviour
                 LuaService lua = LuaService.Get();
                 lua.ChannelEvent(eventData);
                 Debug.Log("MgrCheckAppUpdate false");
+                m_VersionPlugin.MgrUnitVersionManager();
+                versionFactory.DeleteVersionMgr();
                 // 出错后结束
                 yield break;
             }
@@ -406,8 +408,7 @@ public class ChannelUtils : MonoBehaviour
                     yield return null;
                 }
                 Debug.Log("apk update completed");
-                // Cleanup runs after every loop exit, but not after the early yield break on a
-                // failed check.
+                // Cleanup runs after every loop exit, as after a failed check.
                 m_VersionPlugin.MgrUnitVersionManager();
             }
 

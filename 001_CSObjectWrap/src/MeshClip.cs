@@ -50,6 +50,20 @@ public class MeshClip : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        // The panel keeps no handler of a destroyed component, and the material copy made in play
+        // mode goes with it.
+        if (!!m_panel)
+        {
+            m_panel.onClipMove -= UpdateClip;
+        }
+        if (Application.isPlaying && m_material != null)
+        {
+            Destroy(m_material);
+        }
+    }
+
 	void Update ()
     {
         // A second update on the first frame, which catches panel geometry that was not ready yet

@@ -11,6 +11,8 @@ public class NSDKService
 {
     static object s_SingletonLock = new object();
     private static NSDKService s_Singleton = null;
+    // Held for the life of the class so that native code never calls a collected delegate.
+    private static NSDKInterface.OnGetGameMessageFunc s_OnGetGameMessageFunc = OnGetGameMessage;
 
     private static readonly string TLOG_DIVIDE = "|";                       // tlog 的分隔符
 
@@ -609,6 +611,7 @@ public class NSDKService
                 return -2;
             }
         }
+        Marshal.FreeHGlobal(p);
         return 0;
     }
 
@@ -648,7 +651,7 @@ public class NSDKService
         cb = new NSDKInterface.HPCallback();
         cb.size = Marshal.SizeOf(cb);
         LogUtil.Log(string.Format("size of callback structure is {0}", cb.size));
-        cb.OnGetGameMessage = OnGetGameMessage;
+        cb.OnGetGameMessage = s_OnGetGameMessageFunc;
         IntPtr ptr = Marshal.AllocHGlobal(cb.size);
         Marshal.StructureToPtr(cb, ptr, true);
         int ret = InitHallAdapter(ptr);

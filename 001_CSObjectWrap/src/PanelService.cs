@@ -466,6 +466,11 @@ public class PanelService
         // later in LoadPanelCallback and handed only to panelCreateCallback.
         if (asyncLoad)
         {
+            if (panelData.panelAssetData == null)
+            {
+                Debug.LogErrorFormat("panel asset not created, id:{0}", panelID);
+                return null;
+            }
             if (panelData.panelAssetData.panelAsset == null || panelData.panelAssetData.panelAsset.assetObject == null)
             {
                 m_AssetService.LoadAsset(panelData.panelAssetData.panelPrefab, panelData.panelAssetData.panelGroupIndex, true, new AssetAsyncLoadCallback((AssetData assetData) =>
@@ -761,7 +766,8 @@ public class PanelService
                 PanelDelayDestroyData delayData = new PanelDelayDestroyData();
                 delayData.destroyPanelInstance = panelInstance;
                 delayData.destroyTime = Time.time + delayDestroy;
-                m_PanelDelayDestroyList.Add(panelInstance, delayData);
+                // Takes the place of the instance's auto-close entry when it has a close time.
+                m_PanelDelayDestroyList[panelInstance] = delayData;
             }
         }
         // clear single instance

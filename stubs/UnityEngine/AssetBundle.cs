@@ -95,6 +95,11 @@ namespace UnityEngine
             return assets.ToArray();
         }
 
+        public static IEnumerable<AssetBundle> GetAllLoadedAssetBundles()
+        {
+            return s_Loaded.ToArray();
+        }
+
         // Scene files (".unity") in loaded bundles can be opened by SceneManager.
         internal static bool HasScene(string sceneName)
         {
@@ -113,6 +118,11 @@ namespace UnityEngine
 
         public void Unload(bool unloadAllLoadedObjects)
         {
+            // An unloaded bundle is a destroyed object, whose methods the engine refuses.
+            if (m_Destroyed)
+            {
+                throw new NullReferenceException("The asset bundle has been unloaded");
+            }
             if (unloadAllLoadedObjects)
             {
                 foreach (Object asset in m_Assets.Values)
@@ -134,15 +144,23 @@ namespace UnityEngine.SceneManagement
         Additive = 1,
     }
 
-    // Scenes are not rebuilt here: loading or unloading one changes nothing in the object tree.
+    // Scenes are not rebuilt here: loading or unloading one changes nothing in the object tree. The
+    // names of the open scenes are kept, and unloading one that is not open throws, as the engine does.
     public static class SceneManager
     {
+        static readonly List<string> s_Open = new List<string>();
+
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
+            s_Open.Add(sceneName);
         }
 
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
+            if (!s_Open.Remove(sceneName))
+            {
+                throw new ArgumentException("Scene to unload is invalid");
+            }
             return new AsyncOperation();
         }
     }

@@ -35,11 +35,14 @@ public class AudioTests
         AssetData clip = LoadClip();
         AudioInstance effect = AudioService.Get().CreateAudioInstance(clip);
         effect.Play(true, false);
+        // One not played yet stays silent.
+        AudioInstance idle = AudioService.Get().CreateAudioInstance(clip);
 
         AudioService.Get().SetEnable(false);
         Assert.False(effect.IsPlaying());
         AudioService.Get().SetEnable(true);
         Assert.True(effect.IsPlaying());
+        Assert.False(idle.IsPlaying());
     }
 
     [Fact]

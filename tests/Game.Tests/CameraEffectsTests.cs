@@ -98,6 +98,11 @@ public class CameraEffectsTests
 
         panel.baseClipRegion = new Vector4(0, 0, 200, 100);
         Near(new Vector4(-1, -1, 2, 2), renderer.material.GetVector("_ClipRange0"));
+
+        // Once the model is gone the panel's moves no longer reach it.
+        Object.Destroy(model);
+        TestEngine.Frames(1);
+        Assert.Null(panel.onClipMove);
     }
 
     [Fact]

@@ -109,6 +109,9 @@ public class LoginTests
         channel.Share("game", "INVITE", "title", "desc", "http://localhost/invite", "qq");
         Assert.Equal("start_share_backgroud channel_share_result", Events());
         Assert.Equal(0.0, TestEngine.Lua("return last.channel_share_result.result"));
+        // A share answered with no result has failed.
+        channel.ShareEventCallback(null);
+        Assert.Equal(1.0, TestEngine.Lua("return last.channel_share_result.result"));
 
         // A screenshot goes to the platform signed in with, as a file for QQ.
         channel.Login("qq");
@@ -138,7 +141,7 @@ public class LoginTests
         Assert.Equal("wechat 8866 WXGameCenter", TestEngine.Lua(
             "return last.set_auto_login_platform.platform .. ' ' .. last.friendroom.password .. ' ' .. last.login_game_center.loginCenterType"));
 
-        channel.Login("guest");
+        // Logged out before any gateway connection.
         channel.Logout();
         Assert.Equal("other", TestEngine.Lua("return last.login_game_center.loginCenterType"));
     }

@@ -90,6 +90,13 @@ public class PanelTests
         Assert.Equal("toast;", TestEngine.Lua("return destroyed"));
         TestEngine.Frames(1);
         Assert.Null(Panel("toast"));
+
+        // Closed by hand before its close time, it also goes after the callback's delay.
+        TestEngine.Lua("ps:DestroyPanelInstance(ps:CreatePanelInstance('toast', false, 0, nil))");
+        TestEngine.Frames(3);
+        Assert.NotNull(Panel("toast"));
+        TestEngine.Frames(15);
+        Assert.Equal("toast;toast;", TestEngine.Lua("return destroyed"));
     }
 
     [Fact]

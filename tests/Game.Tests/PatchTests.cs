@@ -9,7 +9,7 @@ using Xunit;
 
 public class PatchTests
 {
-    static byte[] Bundle(string entry, string text)
+    internal static byte[] Bundle(string entry, string text)
     {
         MemoryStream zip = new MemoryStream();
         using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
@@ -102,18 +102,22 @@ public class PatchTests
             StartApp();
             byte[] common = Bundle("config/info.txt", "patched");
             byte[] extra = Bundle("extra/a.txt", "a");
+            byte[] late = Bundle("late/b.txt", "b");
             server.Files["/patch/common.bundle"] = common;
             server.Files["/patch/extra.bundle"] = extra;
+            server.Files["/other/late.bundle"] = late;
             Serve(server, "/patch_list", "{\"patchVer\":\"2\",\"patchAppName\":\"game\",\"patchUrl\":\"" + server.Url + "/patch\",\"bundleList\":["
-                + FileJson("common", common) + "," + FileJson("extra", extra) + "]}");
-            // The list is found behind a redirect.
+                + FileJson("common", common) + "," + FileJson("extra", extra) + "," + FileJson("late", late) + "]}");
+            // The list, and the last bundle, are found behind a redirect.
             server.Redirects["/moved"] = server.Url + "/patch_list";
+            server.Redirects["/patch/late.bundle"] = server.Url + "/other/late.bundle";
 
             DownloadAndRestart(server.Url + "/moved");
             string folder = Path.Combine(Application.persistentDataPath, "bundle/game");
             Assert.True(BundlePatcher.IsFileSame(folder + "/common.bundle", BundlePatcher.MD5ToString(MD5.HashData(common)), common.Length));
             Assert.True(BundlePatcher.GetFileValidationData(folder + "/extra.bundle", out string md5, out long size));
             Assert.Equal((BundlePatcher.MD5ToString(MD5.HashData(extra)), (long)extra.Length), (md5, size));
+            Assert.True(BundlePatcher.IsFileSame(folder + "/late.bundle", BundlePatcher.MD5ToString(MD5.HashData(late)), late.Length));
             Assert.Equal("patch_version:2", TestEngine.Lua("return events[1]"));
             Assert.Equal("patched", AssetService.Get().LoadTextResource("config/info", 0).text);
             // Asked again after the restart, the patch is done.

@@ -22,13 +22,14 @@ public class UtilsTests
         Near(curve(0.5f), centred[1]);
         Near(curve(0.75f), centred[2]);
 
+        // Left takes the start of the curve, right its end.
         Vector3[] left = utils.GetBeizerList(p0, p1, p2, 2, 0.5f, 1);
-        Near(curve(0.5f), left[0]);
-        Near(curve(1f), left[1]);
+        Near(curve(0f), left[0]);
+        Near(curve(0.5f), left[1]);
 
         Vector3[] right = utils.GetBeizerList(p0, p1, p2, 2, 0.5f, 2);
-        Near(curve(0f), right[0]);
-        Near(curve(0.5f), right[1]);
+        Near(curve(0.5f), right[0]);
+        Near(curve(1f), right[1]);
     }
 
     [Fact]
