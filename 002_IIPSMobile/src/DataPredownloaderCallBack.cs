@@ -14,6 +14,8 @@ namespace IIPSMobile
 		internal delegate void OnPreDownloadStopSuccessFunc(IntPtr callback);
 		internal delegate void OnPreDownloadSuccessFunc(IntPtr callback, IntPtr newVersion);
 
+	    // One per native thread, so notices on two threads at once each reach their own listener.
+	    [ThreadStatic]
 	    static IIPSMobileDataPreDownloadCallBackInterface mImpCB = null;
 
         [DllImport("apollo", ExactSpelling = true)]
@@ -65,6 +67,11 @@ namespace IIPSMobile
 				// freed twice.
 				mCallBack = System.IntPtr.Zero;
 			}
+			else if( pManagedObject != System.IntPtr.Zero )
+			{
+				// Never created: the handle taken in the constructor is still held.
+				GCHandle.FromIntPtr(pManagedObject).Free();
+			}
 		}
 		
         /// <summary>
@@ -90,6 +97,7 @@ namespace IIPSMobile
 				GCHandle.FromIntPtr(callback).Free();
 				DestroyDataPredownloaderCallBack(mCallBack);
 				mCallBack = System.IntPtr.Zero;
+				pManagedObject = System.IntPtr.Zero;
 			}
 		}
 
@@ -100,7 +108,7 @@ namespace IIPSMobile
 		[MonoPInvokeCallback(typeof(DataPredownloaderCallBack.OnGetNewPreDownloadInfoFunc))]
 		public static void OnGetNewPreDownloadInfo(System.IntPtr callback, System.IntPtr newVersionInfo)
 		{
-			// Each handler overwrites mImpCB with the target of the handle it was given.
+			// Each handler sets this thread's mImpCB to the target of the handle it was given.
 			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(callback).Target;
 			// Copies the native struct into a managed value before it is passed on.
 			NEWPREDOWNLOADINFO info = (NEWPREDOWNLOADINFO)Marshal.PtrToStructure(newVersionInfo, typeof(NEWPREDOWNLOADINFO));
