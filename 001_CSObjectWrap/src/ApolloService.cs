@@ -1308,11 +1308,13 @@ public class ApolloService : ChannelInterface
         m_LbsService.onLocationGotEvent -= m_LocationEvent;
 
         // The receive handler is removed only when both the handler and the connector are set. The
-        // connector is then dropped without being destroyed.
+        // connector is then disconnected and destroyed.
         if (m_RecieveDataHandler != null && m_Connector != null)
         {
             m_Connector.RecvedDataEvent -= m_RecieveDataHandler;
             m_RecieveDataHandler = null;
+            m_Connector.Disconnect();
+            IApollo.Instance.DestroyApolloConnector(m_Connector);
             m_Connector = null;
         }
 

@@ -76,10 +76,9 @@ public class CameraUtil {
         rect.height = rect.height * coordScale;
         Camera uiCamera = UICamera.currentCamera;
         RenderTexture uiTarTexture = RenderTexture.GetTemporary((int)(screenSize.x * coordScale), (int)(screenSize.y * coordScale), 24, RenderTextureFormat.ARGB32);
-        // The early return here skips ReleaseTemporary, so the temporary texture stays allocated
-        // when no UI camera is current.
         if ( uiCamera == null || uiTarTexture == null )
         {
+            RenderTexture.ReleaseTemporary(uiTarTexture);
             return;
         }
         uiCamera.targetTexture = uiTarTexture;
@@ -93,22 +92,21 @@ public class CameraUtil {
         tex2d.ReadPixels(rect, 0, 0);
         tex2d.Apply();
 
+        // The camera target and the active texture are restored before the temporary texture is
+        // released.
+        uiCamera.targetTexture = null;
+        RenderTexture.active = currtenTexture;
         // 释放申请的RT.
         RenderTexture.ReleaseTemporary(uiTarTexture);
 
         imgData = tex2d.EncodeToPNG();
+        UnityEngine.Object.DestroyImmediate(tex2d);
+        tex2d = null;
         if (isSaveFile && imgData != null)
         {
             string temptexName = texName == null ? (Application.persistentDataPath + "/Screenshot_camera.png") : texName;
             Debug.Log(string.Format("CaptureCameraEx filename = {0} length = {1}", temptexName, imgData.Length));
             File.WriteAllBytes(temptexName, imgData);
         }
-
-        // The camera target and the active texture are restored last, after the temporary texture
-        // has already been released.
-        UnityEngine.Object.DestroyImmediate(tex2d);
-        tex2d = null;
-        uiCamera.targetTexture = null;
-        RenderTexture.active = currtenTexture;
     }
 }

@@ -441,7 +441,7 @@ public class GVoiceService
     //  返回md5字符串
     public static string GetMd5Str( string convertStr)
     {
-        MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+        using MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
         string reStr = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(convertStr)), 4, 8);
         reStr = reStr.Replace("-", string.Empty).ToLower();
         return reStr;
