@@ -4,15 +4,15 @@ using System.Runtime.InteropServices;
 namespace IIPSMobile
 {
 	/// <summary>
-	/// DataPredownloaderCallBack
+	/// Hands the native pre-downloader's notices on to an IIPSMobileDataPreDownloadCallBackInterface.
 	/// </summary>
 	public class DataPredownloaderCallBack
 	{
-		internal delegate void OnGetNewPreDownloadInfoFunc(IntPtr callback, IntPtr newVersionInfo);
-		internal delegate void OnPreDownloadErrorFunc( IntPtr callback, System.UInt32 errorCode);
-		internal delegate void OnPreDownloadProgressFunc(IntPtr callback, System.UInt32 currentSize, System.UInt32 totalSize);
-		internal delegate void OnPreDownloadStopSuccessFunc(IntPtr callback);
-		internal delegate void OnPreDownloadSuccessFunc(IntPtr callback, IntPtr newVersion);
+		internal delegate void OnGetNewPreDownloadInfoFunc(IntPtr gcHandle, IntPtr newVersionInfo);
+		internal delegate void OnPreDownloadErrorFunc( IntPtr gcHandle, System.UInt32 errorCode);
+		internal delegate void OnPreDownloadProgressFunc(IntPtr gcHandle, System.UInt32 currentSize, System.UInt32 totalSize);
+		internal delegate void OnPreDownloadStopSuccessFunc(IntPtr gcHandle);
+		internal delegate void OnPreDownloadSuccessFunc(IntPtr gcHandle, IntPtr newVersion);
 
 	    // One per native thread, so notices on two threads at once each reach their own listener.
 	    [ThreadStatic]
@@ -24,7 +24,7 @@ namespace IIPSMobile
 		                                            OnPreDownloadErrorFunc onPreDownloadErrorFunc,
 		                                            OnPreDownloadSuccessFunc onPreDownloadSuccessFunc,
 		                                            OnPreDownloadStopSuccessFunc onPreDownloadStopSuccess,
-		                                            System.IntPtr callback);
+		                                            System.IntPtr gcHandle);
 
         [DllImport("apollo", ExactSpelling = true)]
 		private static extern void DestroyDataPredownloaderCallBack(System.IntPtr callback);
@@ -46,7 +46,7 @@ namespace IIPSMobile
 		public DataPredownloaderCallBack(IIPSMobileDataPreDownloadCallBackInterface imp)
 		{
 			// A Normal handle keeps imp alive while native code holds its pointer; the pointer is
-			// passed at creation and comes back as the callback argument of every static handler.
+			// passed at creation and comes back as the gcHandle argument of every static handler.
 			pManagedObject =GCHandle.ToIntPtr(GCHandle.Alloc(imp, GCHandleType.Normal));
 		}
 
@@ -60,8 +60,8 @@ namespace IIPSMobile
 			{
 				// Fetch the handle before Destroy, since mCallBack cannot be queried afterwards;
 				// this frees the handle that was passed at creation.
-				System.IntPtr callback = GetDataPredownloaderCallBackGCHandle(mCallBack);
-				GCHandle.FromIntPtr(callback).Free();
+				System.IntPtr gcHandle = GetDataPredownloaderCallBackGCHandle(mCallBack);
+				GCHandle.FromIntPtr(gcHandle).Free();
 				DestroyDataPredownloaderCallBack(mCallBack);
 				// Zeroing makes a later Delete or finalizer run a no-op, so the handle is never
 				// freed twice.
@@ -93,8 +93,8 @@ namespace IIPSMobile
 			{
 				// Same order as the finalizer: read the handle, free it, destroy the native
 				// object, then zero the pointer.
-				System.IntPtr callback = GetDataPredownloaderCallBackGCHandle(mCallBack);
-				GCHandle.FromIntPtr(callback).Free();
+				System.IntPtr gcHandle = GetDataPredownloaderCallBackGCHandle(mCallBack);
+				GCHandle.FromIntPtr(gcHandle).Free();
 				DestroyDataPredownloaderCallBack(mCallBack);
 				mCallBack = System.IntPtr.Zero;
 				pManagedObject = System.IntPtr.Zero;
@@ -106,41 +106,41 @@ namespace IIPSMobile
 		/// target object comes from the handle, not from an instance.
 		/// </summary>
 		[MonoPInvokeCallback(typeof(DataPredownloaderCallBack.OnGetNewPreDownloadInfoFunc))]
-		public static void OnGetNewPreDownloadInfo(System.IntPtr callback, System.IntPtr newVersionInfo)
+		public static void OnGetNewPreDownloadInfo(System.IntPtr gcHandle, System.IntPtr newVersionInfo)
 		{
 			// Each handler sets this thread's mImpCB to the target of the handle it was given.
-			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(callback).Target;
+			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(gcHandle).Target;
 			// Copies the native struct into a managed value before it is passed on.
-			NEWPREDOWNLOADINFO info = (NEWPREDOWNLOADINFO)Marshal.PtrToStructure(newVersionInfo, typeof(NEWPREDOWNLOADINFO));
+			NEWPREDOWNLOADINFO info = Marshal.PtrToStructure<NEWPREDOWNLOADINFO>(newVersionInfo);
 			mImpCB.OnGetNewPreDownloadInfo(info);
 		}
 
 		[MonoPInvokeCallback(typeof(DataPredownloaderCallBack.OnPreDownloadProgressFunc))]
-		public static void OnPreDownloadProgress(System.IntPtr callback, System.UInt32 currentSize, System.UInt32 totalSize)
+		public static void OnPreDownloadProgress(System.IntPtr gcHandle, System.UInt32 currentSize, System.UInt32 totalSize)
 		{
-			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(callback).Target;
+			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(gcHandle).Target;
 			mImpCB.OnPreDownloadProgress(currentSize, totalSize);
 		}
 
 		[MonoPInvokeCallback(typeof(DataPredownloaderCallBack.OnPreDownloadErrorFunc))]
-		public static void OnPreDownloadError(System.IntPtr callback, System.UInt32 errorCode)
+		public static void OnPreDownloadError(System.IntPtr gcHandle, System.UInt32 errorCode)
 		{
-			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(callback).Target;
+			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(gcHandle).Target;
 			mImpCB.OnPreDownloadError(errorCode);
 		}
 
 		[MonoPInvokeCallback(typeof(DataPredownloaderCallBack.OnPreDownloadSuccessFunc))]
-		public static void OnPreDownloadSuccess(System.IntPtr callback, System.IntPtr newVersion)
+		public static void OnPreDownloadSuccess(System.IntPtr gcHandle, System.IntPtr newVersion)
 		{
-			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(callback).Target;
-			PREAPPVERSION pv = (PREAPPVERSION)Marshal.PtrToStructure(newVersion, typeof(PREAPPVERSION));
+			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(gcHandle).Target;
+			PREAPPVERSION pv = Marshal.PtrToStructure<PREAPPVERSION>(newVersion);
 			mImpCB.OnPreDownloadSuccess(pv);
 		}
 
 		[MonoPInvokeCallback(typeof(DataPredownloaderCallBack.OnPreDownloadStopSuccessFunc))]
-		public static void OnPreDownloadStopSuccess(System.IntPtr callback)
+		public static void OnPreDownloadStopSuccess(System.IntPtr gcHandle)
 		{
-			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(callback).Target;
+			mImpCB =(IIPSMobileDataPreDownloadCallBackInterface)GCHandle.FromIntPtr(gcHandle).Target;
 			mImpCB.OnPreDownloadStopSuccess();
 		}
 	}
