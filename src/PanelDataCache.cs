@@ -107,10 +107,10 @@ public class PanelDataCache
         }
 
         // The asset is unloaded right after parsing; only the parsed objects are kept.
-        PanelConfigData panelData = JsonUtility.FromJson<PanelConfigData>(configAsset.text);
+        PanelConfigData configData = JsonUtility.FromJson<PanelConfigData>(configAsset.text);
         AssetService.UnloadUnmanagedAsset(configAsset);
 
-        AddPanelData(panelData.panelList, filename);
+        AddPanelData(configData.panelList, filename);
         return true;
     }
 
@@ -172,10 +172,10 @@ public class PanelDataCache
 
                     // Codes are read as RRGGBBAA, e.g. FF8000FF gives red 1, green about 0.5, blue
                     // 0, alpha 1.
-                    config.colorList[j] = new Color((float)(code >> 24) / (float)0xFF,
-                        (float)((code & 0xFF0000) >> 16) / (float)0xFF,
-                        (float)((code & 0x00FF00) >> 8) / (float)0xFF,
-                        (float)(code & 0x0000FF) / (float)0xFF);
+                    config.colorList[j] = new Color((float)(code >> 24) / 0xFF,
+                        (float)((code & 0xFF0000) >> 16) / 0xFF,
+                        (float)((code & 0x00FF00) >> 8) / 0xFF,
+                        (float)(code & 0x0000FF) / 0xFF);
                 }
 
                 // The raw strings are dropped once converted so only the parsed colors remain.

@@ -173,7 +173,7 @@ public class PanelInstance
                 UIEventListener.Get(targetObject.gameObject).onDragEnd += eventCallbackInstance.VoidEventCallback;
                 break;
             case PanelEventType.PANEL_EVENT_DRAG:
-                UIEventListener.Get(targetObject.gameObject).onDrag += eventCallbackInstance.DragEvenCallback;
+                UIEventListener.Get(targetObject.gameObject).onDrag += eventCallbackInstance.DragEventCallback;
                 break;
             case PanelEventType.PANEL_EVENT_TOGGLE:
                 UIToggle toggle = targetObject.GetComponent<UIToggle>();
@@ -363,10 +363,10 @@ public class PanelInstance
             {
                 if (args[blockSize] != null)
                 {
-                    string ch = args[blockSize].ToString();
+                    string argText = args[blockSize].ToString();
                     // A null argument never ends a block, but a non-null argument whose string is
                     // empty throws here because its first character is read.
-                    if (ch[0] == '%')
+                    if (argText[0] == '%')
                     {
                         break;
                     }
@@ -531,7 +531,7 @@ public class PanelInstance
 
         // Without a Lua table the struct is read by reflection using each value name as a public
         // field name, so argsStruct must be non-null and have those fields.
-        Type staticType = (argsLua == null ? argsStruct.GetType() : null);
+        Type structType = (argsLua == null ? argsStruct.GetType() : null);
         object[] argsWidget = null;
         for (int i = 0; i < widgetList.Length; i++)
         {
@@ -544,9 +544,9 @@ public class PanelInstance
                     argsWidget = new object[widgetConfig.valueList.Length];
                 for (int j = 0; j < widgetConfig.valueList.Length; j++)
                 {
-                    if (staticType != null)
+                    if (structType != null)
                     {
-                        System.Reflection.FieldInfo fieldInfo = staticType.GetField(widgetConfig.valueList[j]);
+                        System.Reflection.FieldInfo fieldInfo = structType.GetField(widgetConfig.valueList[j]);
                         argsWidget[j] = fieldInfo.GetValue(argsStruct);
                     }
                     else
@@ -636,14 +636,14 @@ public class PanelInstance
                                 // textPivot is two digits, tens for column and units for row, each
                                 // 1 to 3, with 0 meaning centre. Example: 13 gives column 0 and
                                 // row 2, which maps to BottomLeft.
-                                int posX = widgetConfig.textPivot / 10;
-                                int posY = widgetConfig.textPivot % 10;
-                                posX = (posX == 0 ? 1 : posX - 1);
-                                posY = (posY == 0 ? 1 : posY - 1);
+                                int column = widgetConfig.textPivot / 10;
+                                int row = widgetConfig.textPivot % 10;
+                                column = (column == 0 ? 1 : column - 1);
+                                row = (row == 0 ? 1 : row - 1);
                                 // The local position is saved and restored so changing the pivot
                                 // does not move the label on screen.
                                 Vector3 orgPos = label.transform.localPosition;
-                                label.pivot = m_PivotValueMap[posX, posY];
+                                label.pivot = m_PivotValueMap[column, row];
                                 label.transform.localPosition = orgPos;
                             }
 
@@ -672,7 +672,7 @@ public class PanelInstance
                                 {
                                     // A text that did not grow past the starting height switches
                                     // to free resizing so the label shrinks to its text width.
-                                    if(label.height <= (int)widgetConfig.textInitHeight)
+                                    if(label.height <= widgetConfig.textInitHeight)
                                         label.overflowMethod = UILabel.Overflow.ResizeFreely;
                                 }
                                 else
@@ -820,14 +820,14 @@ public class PanelInstance
                                     break;
                                 }
                             }
-                            target.gameObject.SetActive((onOff > 0 ? true : false));
+                            target.gameObject.SetActive(onOff > 0);
                         }
                         else
                         {
                             // The value is lowercased before comparison, so valueTarget only
                             // matches when written in lower case.
                             valueData = valueData.ToLower();
-                            target.gameObject.SetActive((valueData == widgetConfig.valueTarget ? true : false));
+                            target.gameObject.SetActive(valueData == widgetConfig.valueTarget);
                         }
                     }
                     break;
@@ -851,12 +851,12 @@ public class PanelInstance
                                     break;
                                 }
                             }
-                            enableState = (onOff > 0 ? true : false);
+                            enableState = onOff > 0;
                         }
                         else
                         {
                             valueData = valueData.ToLower();
-                            enableState = valueData == widgetConfig.valueTarget ? true : false;
+                            enableState = valueData == widgetConfig.valueTarget;
                         }
                         // The disable type uses the same parsing as enable and inverts the result
                         // afterwards.
@@ -908,10 +908,10 @@ public class PanelInstance
                     break;
                 case PanelWidgetType.PANEL_WIDGET_ROT:
                     {
-                        double delta = 0;
-                        if (Double.TryParse(valueData, out delta))
+                        double angle = 0;
+                        if (Double.TryParse(valueData, out angle))
                         {
-                            target.localEulerAngles = new Vector3(target.localEulerAngles.x, target.localEulerAngles.y, (float)delta);
+                            target.localEulerAngles = new Vector3(target.localEulerAngles.x, target.localEulerAngles.y, (float)angle);
                         } else
                         {
                             Debug.LogErrorFormat("value is not number, widget:{0} panel:{1} value:{2}", widgetConfig.widgetName, panelConfig.panelID, valueData);
@@ -972,9 +972,8 @@ public class PanelInstance
                             object valuez = valueTable.Get<int, object>(3); // scale zoom
                             if (valuez != null && valuez is double)
                             {
-                                double scale = (double)valuez;
-                                float ui_scale = (float)scale;
-                                target.localScale = new Vector3(ui_scale, ui_scale, ui_scale);
+                                float scale = (float)(double)valuez;
+                                target.localScale = new Vector3(scale, scale, scale);
                             }
                         }
                         else if(valueDataExt is Vector3)
@@ -1498,8 +1497,7 @@ public class PanelInstance
 
     public List<string> GetEventCallbackList()
     {
-        List<string> list = new List<string>(m_PanelData.eventCallbackList.Keys);
-        return list;
+        return new List<string>(m_PanelData.eventCallbackList.Keys);
     }
 
     public bool IsDelayDestroy()
@@ -1512,7 +1510,7 @@ public class PanelInstance
         m_DelayDestroy = delayDestroy;
     }
 
-    void DestorySelf()
+    void DestroySelf()
     {
         // Only panels with zero close time and no delay flag are destroyed here; otherwise
         // close-on-trigger leaves the panel alive and the owner must close it.
@@ -1545,7 +1543,7 @@ public class PanelInstance
         float m_ClickStartTime = 0;
         Vector3 m_ClickStartPos = Vector3.zero;
 
-        public void DragEvenCallback(GameObject go, Vector2 delta)
+        public void DragEventCallback(GameObject go, Vector2 delta)
         {
             EventCallback(go, delta, false);
         }
@@ -1557,7 +1555,7 @@ public class PanelInstance
             // close on trigger
             if (eventCallbackData.eventCallbackConfig.closeOnTrigger)
             {
-                panelOwner.DestorySelf();
+                panelOwner.DestroySelf();
             }
         }
 

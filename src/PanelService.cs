@@ -192,13 +192,13 @@ public class PanelService
             }
             panelGroup.Clear();
         }
-        Dictionary<string, PanelExtraAssetData> extraPanel = group.panelExtraAssetGroup;
-        if (extraPanel.Count > 0)
+        Dictionary<string, PanelExtraAssetData> extraAssetGroup = group.panelExtraAssetGroup;
+        if (extraAssetGroup.Count > 0)
         {
-            foreach (KeyValuePair<string, PanelExtraAssetData> panelItem in extraPanel)
+            foreach (KeyValuePair<string, PanelExtraAssetData> extraAssetEntry in extraAssetGroup)
             {
-                m_PanelExtraAssetList.Remove(panelItem.Key);
-                PanelExtraAssetData extraData = panelItem.Value;
+                m_PanelExtraAssetList.Remove(extraAssetEntry.Key);
+                PanelExtraAssetData extraData = extraAssetEntry.Value;
                 if (extraData.extraTexture != null && !keepAssetSource)
                 {
                     m_AssetService.UnloadResource(extraData.extraTexture);
@@ -206,7 +206,7 @@ public class PanelService
                 extraData.extraTexture = null;
                 extraData.extraObject = null;
             }
-            extraPanel.Clear();
+            extraAssetGroup.Clear();
         }
         // Skipped during Destroy, where m_Inited is already false.
         if (m_Inited)
@@ -473,10 +473,10 @@ public class PanelService
             }
             if (panelData.panelAssetData.panelAsset == null || panelData.panelAssetData.panelAsset.assetObject == null)
             {
-                m_AssetService.LoadAsset(panelData.panelAssetData.panelPrefab, panelData.panelAssetData.panelGroupIndex, true, new AssetAsyncLoadCallback((AssetData assetData) =>
+                m_AssetService.LoadAsset(panelData.panelAssetData.panelPrefab, panelData.panelAssetData.panelGroupIndex, true, (AssetData assetData) =>
                 {
                     LoadPanelCallback(assetData, panelData, attachPosScale, attachObject, attachParent, attach, closeTime, panelCreateCallback, args);
-                }));
+                });
                 return null;
             }
         }
@@ -642,7 +642,7 @@ public class PanelService
     {
         // With a null instance the config is default. It is read only inside the non-null branches
         // below.
-        PanelConfig config = panelInstance != null ? panelInstance.GetPanelData().panelConfig : default(PanelConfig);
+        PanelConfig config = panelInstance != null ? panelInstance.GetPanelData().panelConfig : null;
         if (panelInstance != null)
         {
             // setup event callback after everything ready
