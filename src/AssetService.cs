@@ -124,13 +124,13 @@ public class AssetService
 
     public bool UnregisterAssetFactory(Type instanceType)
     {
-        AssetFactoryData assetFactory = null;
-        if (!m_AssetFactoryList.TryGetValue(instanceType, out assetFactory)) {
+        AssetFactoryData assetFactoryData = null;
+        if (!m_AssetFactoryList.TryGetValue(instanceType, out assetFactoryData)) {
             return false;
         }
         // Clearing factoryOwner matters because assets may still hold this AssetFactoryData;
         // CreateAssetInstance then returns default instead of using a removed factory.
-        assetFactory.factoryOwner = null;
+        assetFactoryData.factoryOwner = null;
         return m_AssetFactoryList.Remove(instanceType);
     }
 
@@ -289,7 +289,7 @@ public class AssetService
                 assetData.asyncLoadData = null;
             }
             if (assetData.assetObject != null) {
-                // Prefabs are not unloaded here; the Chinese note above explains that unloading
+                // Prefabs are not unloaded here; the Chinese note below explains that unloading
                 // one breaks the reference the GameObject factory keeps.
                 if (assetData.assetObject is GameObject) {
                     //此处代码废弃，Unload() 对 prefab进行unload以后，导致在 AssetGameObjecetFactory 中对prefab的引用失效，
@@ -364,7 +364,6 @@ public class AssetService
             return false;
         }
 
-        float firstTime = Time.time;
         float realFirstTime = Time.realtimeSinceStartup;
 
         // Loop to load resource.
@@ -502,9 +501,9 @@ public class AssetService
 
         m_BundleService.LoadAsset<UnityEngine.Object>(path, groupIndex, false, true);
         // For example "maps/town/field" becomes "field".
-        int posSeperator = path.LastIndexOf('/');
-        if (posSeperator >= 0) {
-            path = path.Substring(posSeperator + 1);
+        int posSeparator = path.LastIndexOf('/');
+        if (posSeparator >= 0) {
+            path = path.Substring(posSeparator + 1);
         }
 
         if (Application.CanStreamedLevelBeLoaded(path)) {
@@ -541,9 +540,9 @@ public class AssetService
     public void UnloadSceneResource(string path)
     {
         // The scene was opened by its file name, as in LoadSceneResource.
-        int posSeperator = path.LastIndexOf('/');
-        if (posSeperator >= 0) {
-            path = path.Substring(posSeperator + 1);
+        int posSeparator = path.LastIndexOf('/');
+        if (posSeparator >= 0) {
+            path = path.Substring(posSeparator + 1);
         }
         UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(path);
     }

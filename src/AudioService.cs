@@ -383,9 +383,9 @@ public class AudioService {
         m_AudioAutoReleaseList.Clear();
 
         if (m_AudioAssetList.Count != 0) {
-            var enum1 = m_AudioAssetList.Values.GetEnumerator();
-            while (enum1.MoveNext()) {
-                var audioAssetData = enum1.Current;
+            var enumerator = m_AudioAssetList.Values.GetEnumerator();
+            while (enumerator.MoveNext()) {
+                var audioAssetData = enumerator.Current;
                 var audioList = audioAssetData.audioInstanceList;
                 for (int audioIndex = 0; audioIndex < audioList.Count; audioIndex++) {
                     RemoveAudioInstanceFromChannel(audioList[audioIndex]);
@@ -394,19 +394,19 @@ public class AudioService {
             m_AudioAssetList.Clear();
         }
         
-        for (int cfgIndex = 0; cfgIndex < m_AudioChannelList.Length; cfgIndex++) {
-            AudioChannelData channelData = m_AudioChannelList[cfgIndex];
+        for (int channelIndex = 0; channelIndex < m_AudioChannelList.Length; channelIndex++) {
+            AudioChannelData channelData = m_AudioChannelList[channelIndex];
             if( channelData == null ) {
                 continue;
             }
             if( channelData.channelAudioList.Count != 0 ) {
                 // Every channel should be empty once all assets have been released above; anything
                 // left was created outside the asset tables.
-                UnityEngine.Debug.LogErrorFormat("channel SHOULD NOT has audio, channel:{0}", cfgIndex);
+                UnityEngine.Debug.LogErrorFormat("channel SHOULD NOT has audio, channel:{0}", channelIndex);
             }
             channelData.audioInstancePool.Destroy();
             channelData.audioSourcePrefab = null;
-            m_AudioChannelList[cfgIndex] = null;
+            m_AudioChannelList[channelIndex] = null;
         }
         if (m_AudioRoot != null) {
             UnityEngine.Object.Destroy(m_AudioRoot);
@@ -432,8 +432,7 @@ public class AudioService {
         if ( m_AudioAutoReleaseList.Count != 0) {
             m_AudioAutoReleaseList.RemoveAll((instance) =>
             {
-                bool retVal = true;
-                return instance.AutoRelease() == retVal;
+                return instance.AutoRelease();
             });
         }
     }
@@ -551,9 +550,9 @@ public class AudioService {
         }
         m_AudioEnable = enable;
         
-        var enum1 = m_AudioAssetList.Values.GetEnumerator();
-        while (enum1.MoveNext()) {
-            var audioAssetData = enum1.Current;
+        var enumerator = m_AudioAssetList.Values.GetEnumerator();
+        while (enumerator.MoveNext()) {
+            var audioAssetData = enumerator.Current;
             var audioList = audioAssetData.audioInstanceList;
             for (int audioIndex = 0; audioIndex < audioList.Count; audioIndex++) {
                 audioList[audioIndex].SetEnable(enable);

@@ -274,11 +274,11 @@ public class BundlePatcher
         { 
             if (m_BundleRequestList.Count > 0)
             {
-                foreach (var st in m_BundleRequestList)
+                foreach (var request in m_BundleRequestList)
                 {
-                    if (st.Value != null)
+                    if (request.Value != null)
                     {
-                        st.Value.Stop();
+                        request.Value.Stop();
                     }
                 }
                 m_BundleRequestList.Clear();
@@ -516,10 +516,10 @@ public class BundlePatcher
             m_AppRestart = true;
             if (m_AppMainTarget != null)
             {
-                GameObject taget = m_AppMainTarget.gameObject;
+                GameObject target = m_AppMainTarget.gameObject;
                 GameObject.Destroy(m_AppMainTarget);
                 m_AppMainTarget = null;
-                taget.AddComponent<AppMain>();
+                target.AddComponent<AppMain>();
             }
         }
     }

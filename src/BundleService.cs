@@ -260,24 +260,24 @@ public class BundleService
         // add normal bundle path
         foreach (BundleFileData fileData in patchData.bundleList)
         {
-            AssetBundleData assetBundle = AddAssetBundleData(fileData.bundleName);
+            AssetBundleData bundleData = AddAssetBundleData(fileData.bundleName);
 
             // file path
-            assetBundle.assetBundlePath = BundleConst.GetBundlePath(fileData, patchData.patchAppName);
-            if (!File.Exists(assetBundle.assetBundlePath))
+            bundleData.assetBundlePath = BundleConst.GetBundlePath(fileData, patchData.patchAppName);
+            if (!File.Exists(bundleData.assetBundlePath))
             {
-                assetBundle.assetBundlePath = BundleConst.GetBundleStreamingPath(fileData, patchData.patchAppName);
+                bundleData.assetBundlePath = BundleConst.GetBundleStreamingPath(fileData, patchData.patchAppName);
             }
 
-            assetBundle.assetBundleVer = fileData.bundleVer;
+            bundleData.assetBundleVer = fileData.bundleVer;
 
             string[] dependList = fileData.dependList;
             if (dependList.Length > 0)
             {
-                assetBundle.dependList = new AssetBundleData[dependList.Length];
+                bundleData.dependList = new AssetBundleData[dependList.Length];
                 for (int iDepend = 0; iDepend < dependList.Length; ++iDepend)
                 {
-                    assetBundle.dependList[iDepend] = AddAssetBundleData(dependList[iDepend]);
+                    bundleData.dependList[iDepend] = AddAssetBundleData(dependList[iDepend]);
                 }
             }
         }
@@ -446,7 +446,7 @@ public class BundleService
         return result;
     }
 
-    // disppose dependency bundle and check if can dispose group data
+    // dispose dependency bundle and check if can dispose group data
     public void UnloadAssetGroup(int groupIndex)
     {
         AssetBundleActiveGroup group;
