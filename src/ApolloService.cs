@@ -20,11 +20,11 @@ public class ApolloService : ChannelInterface
     private ApolloPlatform m_LoginPlatform;
     private string m_LoginGameCenterType = "other";
     private IApolloSnsService m_SnsService;
-    private IApolloPayService m_PaySevice;
+    private IApolloPayService m_PayService;
     private IApolloConnector m_Connector;
     private ApolloLoginInfo m_LoginInfo;
     private ConnectEventHandler m_ConnectEventHandler;
-    private RecvedDataHandler m_RecieveDataHandler;
+    private RecvedDataHandler m_ReceiveDataHandler;
     private OnRelationNotifyHandle m_QueryMyInfo;           // 查询个人信息
     private OnApolloShareEvenHandle m_ShareEvent;
     private ApolloShareLogic m_ShareLogic;
@@ -658,13 +658,13 @@ public class ApolloService : ChannelInterface
         {
             // The previous receive handler is detached before a new one is added, so repeated
             // successful connects deliver each packet once.
-            if (m_RecieveDataHandler != null)
+            if (m_ReceiveDataHandler != null)
             {
-                m_Connector.RecvedDataEvent -= m_RecieveDataHandler;
+                m_Connector.RecvedDataEvent -= m_ReceiveDataHandler;
             }
 
-            m_RecieveDataHandler = new RecvedDataHandler(RecieveConnectorDataHandler);
-            m_Connector.RecvedDataEvent += m_RecieveDataHandler;
+            m_ReceiveDataHandler = new RecvedDataHandler(RecieveConnectorDataHandler);
+            m_Connector.RecvedDataEvent += m_ReceiveDataHandler;
 
             Debug.Log("Login Success!");
             // The pay service has to exist before any Pay call. InitializePayService is a no-op
@@ -961,9 +961,9 @@ public class ApolloService : ChannelInterface
     public void InitializePayService()
     {
         //需要判断一下，否则后续登录会创建多个m_PaySevice的PayEvent Callback
-        if (m_PaySevice == null)
+        if (m_PayService == null)
         {
-            m_PaySevice = IApollo.Instance.GetService(ApolloServiceType.E_Service_Pay) as IApolloPayService;
+            m_PayService = IApollo.Instance.GetService(ApolloServiceType.E_Service_Pay) as IApolloPayService;
             RegisterInfo registerInfo = new RegisterInfo();
             switch(EnvManager.Get().GetEnv())
             {
@@ -980,8 +980,8 @@ public class ApolloService : ChannelInterface
             LogUtil.Log2File("InitializePayService.env:" + registerInfo.environment);
             registerInfo.offerId = m_ApolloBaseData.androidOfferID;
             registerInfo.enableLog = 1;
-            m_PaySevice.Initialize(registerInfo);
-            m_PaySevice.PayEvent += PayEventCallback;
+            m_PayService.Initialize(registerInfo);
+            m_PayService.PayEvent += PayEventCallback;
             m_RequestPayType = RequestPayType.PAY_NULL;
         }
     }
@@ -997,7 +997,7 @@ public class ApolloService : ChannelInterface
         payInfo.saveValue = saveValue;
         payInfo.zoneId = zoneID;
         m_RequestPayType = RequestPayType.PAY_COIN;
-        m_PaySevice.Pay(payInfo);
+        m_PayService.Pay(payInfo);
     }
 
     public void PayQQVIP(bool isSVIP)
@@ -1027,7 +1027,7 @@ public class ApolloService : ChannelInterface
         payInfo.serviceType = APO_PAY_MONTH_TYPE.APO_PAY_MONTH_TYPE_MONTH;
         payInfo.autoPay = 0;
         payInfo.isShowListOtherNum = 1;
-        m_PaySevice.Pay(payInfo);
+        m_PayService.Pay(payInfo);
     }
 
     public void PayEventCallback(ApolloBufferBase payResponseInfo)
@@ -1186,9 +1186,9 @@ public class ApolloService : ChannelInterface
     /// <param name="sceneID"></param>
     public void ShowNotice(string sceneID)
     {
-        INotice noitce = IApollo.Instance.GetService(ApolloServiceType.E_Service_Notice) as INotice;
+        INotice notice = IApollo.Instance.GetService(ApolloServiceType.E_Service_Notice) as INotice;
         ApolloNoticeInfo noticeInfo = new ApolloNoticeInfo();
-        noitce.GetNoticeData(APOLLO_NOTICETYPE.APOLLO_NOTICE_MID, sceneID, ref noticeInfo);
+        notice.GetNoticeData(APOLLO_NOTICETYPE.APOLLO_NOTICE_MID, sceneID, ref noticeInfo);
 
         // Only scene "1" is reported to Lua. Any notice there marks the server as off, with 0
         // notices meaning it is on.
@@ -1242,8 +1242,7 @@ public class ApolloService : ChannelInterface
     /// </summary>
     private void RefreshLoginTimesData(bool loginSuccess)
     {
-        double nowTimes = TimeUtil.Get().NowSeconds(false);
-        m_LoginTimesData.lastLoginTime = nowTimes;
+        m_LoginTimesData.lastLoginTime = TimeUtil.Get().NowSeconds(false);
         if (loginSuccess)
         {
             m_LoginTimesData.loginFailedTimes = 0;
@@ -1309,18 +1308,18 @@ public class ApolloService : ChannelInterface
 
         // The receive handler is removed only when both the handler and the connector are set. The
         // connector is then disconnected and destroyed.
-        if (m_RecieveDataHandler != null && m_Connector != null)
+        if (m_ReceiveDataHandler != null && m_Connector != null)
         {
-            m_Connector.RecvedDataEvent -= m_RecieveDataHandler;
-            m_RecieveDataHandler = null;
+            m_Connector.RecvedDataEvent -= m_ReceiveDataHandler;
+            m_ReceiveDataHandler = null;
             m_Connector.Disconnect();
             IApollo.Instance.DestroyApolloConnector(m_Connector);
             m_Connector = null;
         }
 
-        if (m_PaySevice != null)
+        if (m_PayService != null)
         {
-            m_PaySevice.ClearPayEvent();
+            m_PayService.ClearPayEvent();
         }
 
         // Persists the login throttling counters for the next launch.
@@ -1501,23 +1500,23 @@ public class ApolloService : ChannelInterface
         }
     }
 
-    public void LocationEventCallback(ApolloLocation aRelation) 
+    public void LocationEventCallback(ApolloLocation location) 
     {
         Debug.Log("get location info end");
         ApolloLocationResponseData eventData = new ApolloLocationResponseData();
         eventData.eventID = "location_info";
-        eventData.result = (int)aRelation.Result;
-        eventData.desc = aRelation.Desc;
-        if (aRelation.Result == ApolloResult.E_ApolloResult_Succ)
+        eventData.result = (int)location.Result;
+        eventData.desc = location.Desc;
+        if (location.Result == ApolloResult.E_ApolloResult_Succ)
         {
-            eventData.longitude = aRelation.Longitude;
-            eventData.latitude = aRelation.Latitude;
-            LogUtil.Log2File("[lbs] Location callback success.Desc:" + aRelation.Desc + " Longitude:"
-                                    + aRelation.Longitude + " Latitude: " + aRelation.Latitude);
+            eventData.longitude = location.Longitude;
+            eventData.latitude = location.Latitude;
+            LogUtil.Log2File("[lbs] Location callback success.Desc:" + location.Desc + " Longitude:"
+                                    + location.Longitude + " Latitude: " + location.Latitude);
         }
         else
         {
-            LogUtil.Log2File("[lbs] Location callback fail.Desc:" + aRelation.Desc + " Result:" + aRelation.Result);
+            LogUtil.Log2File("[lbs] Location callback fail.Desc:" + location.Desc + " Result:" + location.Result);
         }
 
         if(m_LuaService != null)

@@ -40,8 +40,7 @@ public class CameraUtil {
         RuntimePlatform platform = Application.platform;
         // Windows uses the top-left corner and flips y; other platforms use the bottom-left
         // corner, so y grows upward there.
-        Vector3 widgetTransform = platform == RuntimePlatform.WindowsPlayer || platform == RuntimePlatform.WindowsEditor ? currentWidget.worldCorners[1] : currentWidget.worldCorners[0];
-        Vector3 wPos = widgetTransform;
+        Vector3 wPos = platform == RuntimePlatform.WindowsPlayer || platform == RuntimePlatform.WindowsEditor ? currentWidget.worldCorners[1] : currentWidget.worldCorners[0];
         Vector3 wLocalPos = currentRoot.transform.InverseTransformPoint(wPos) * adjustHeight;
         rect.x = (int)(screenSize.x / 2 + wLocalPos.x );
         rect.y = platform == RuntimePlatform.WindowsPlayer || platform == RuntimePlatform.WindowsEditor ? (int)(screenSize.y / 2 - wLocalPos.y) : (int)(screenSize.y / 2 + wLocalPos.y);
@@ -84,7 +83,7 @@ public class CameraUtil {
         uiCamera.targetTexture = uiTarTexture;
         uiCamera.Render();
 
-        RenderTexture currtenTexture = RenderTexture.active;
+        RenderTexture currentTexture = RenderTexture.active;
         // ReadPixels reads from RenderTexture.active, so the target must be made active first.
         RenderTexture.active = uiTarTexture;
 
@@ -95,7 +94,7 @@ public class CameraUtil {
         // The camera target and the active texture are restored before the temporary texture is
         // released.
         uiCamera.targetTexture = null;
-        RenderTexture.active = currtenTexture;
+        RenderTexture.active = currentTexture;
         // 释放申请的RT.
         RenderTexture.ReleaseTemporary(uiTarTexture);
 

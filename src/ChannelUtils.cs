@@ -25,7 +25,7 @@ public class ChannelUtils : MonoBehaviour
     // <summary>
     // 应用名
     // </summary>
-	private static string m_AppName;
+	private static string s_AppName;
 
     // <summary>
     // 版本更新插件
@@ -284,7 +284,7 @@ public class ChannelUtils : MonoBehaviour
     {
         string ApkPath = GetCurrentVersionApkPath();
 
-        string configPath = string.Format("{0}/ExtraAssets/update_data", m_AppName);
+        string configPath = string.Format("{0}/ExtraAssets/update_data", s_AppName);
         TextAsset config = AssetService.Get().LoadResource<TextAsset>(configPath);
         if (config == null)
         {
@@ -318,8 +318,7 @@ public class ChannelUtils : MonoBehaviour
 
         s_UpdateData.jumpUrlIOS = Configdata.basic_version.jump_url_ios;
 
-        string str = JsonUtility.ToJson(Configdata);
-        return str;
+        return JsonUtility.ToJson(Configdata);
     }
     private IEnumerator ApolloUpdateGame()
     {
@@ -500,7 +499,7 @@ public class ChannelUtils : MonoBehaviour
 	// 设置应用名
 	public void SetAppName(string appName)
 	{
-		m_AppName = appName;
+		s_AppName = appName;
 	}
 
     /// <summary>

@@ -36,7 +36,7 @@ public class EffectBlur : MonoBehaviour
         LogUtil.Log(string.Format("device info: deviceModel={0}, deviceName{1}, deviceType = {2}, systemMemorySize = {3}",
             deviceModel, deviceName, deviceType, systemMemorySize));
         LogUtil.Log(string.Format("graphics info: graphicsDeviceName={0}, graphicsDeviceType = {1}, graphicsDeviceVendor = {2}, graphicsDeviceVendorID = {3}, graphicsDeviceVersion = {4}, graphicsMemorySize = {5}, supportsImageEffects = {6}", graphicsDeviceName, graphicsDeviceType, graphicsDeviceVendor, graphicsDeviceVendorID, graphicsDeviceVersion, graphicsMemorySize, supportsImageEffects));
-        if (s_EffectBlur != null || !PostEffectUtil.IsBlurSupoort())
+        if (s_EffectBlur != null || !PostEffectUtil.IsBlurSupported())
         {
             Destroy(this);
             return;
@@ -148,7 +148,7 @@ public class EffectBlur : MonoBehaviour
         }
     }
 
-    public void BeforDestroy()
+    public void BeforeDestroy()
 	{
 		if (s_EffectBlur != null && s_EffectBlur == this)
 		{
@@ -165,7 +165,7 @@ public class EffectBlur : MonoBehaviour
         m_SourceTexture = null;
         m_IsWaitingGrab = false;
 
-        // Passes true when this instance is not the current one, as in the case where BeforDestroy
+        // Passes true when this instance is not the current one, as in the case where BeforeDestroy
         // already cleared it.
         PostEffectUtil.ReleaseEffectBlur(s_EffectBlur != this);
         if (s_EffectBlur != null && s_EffectBlur == this)

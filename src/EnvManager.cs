@@ -205,7 +205,7 @@ public class EnvManager
 
     public string GetNSDKIPWithPort(bool isGoHost)
     {
-        string str = GetNSDKIP(isGoHost);
+        string address = GetNSDKIP(isGoHost);
         // Only the Go host gets a port; the other host returns the bare IP.
         if (isGoHost)
         {
@@ -213,21 +213,21 @@ public class EnvManager
             {
                 if (m_ServerNSDKPort != -1)
                 {
-                    str = str + ":" + m_ServerNSDKPort;
+                    address = address + ":" + m_ServerNSDKPort;
                 }
                 else
                 {
                     // Falls back to port 8099 when the override domain has no port.
-                    str = str + ":8099";
+                    address = address + ":8099";
                 }
-                return str;
+                return address;
             }
-            if (str != null && m_NSDKGoPort != -1)
+            if (address != null && m_NSDKGoPort != -1)
             {
-                str = str + ":" + m_NSDKGoPort;
+                address = address + ":" + m_NSDKGoPort;
             }
         }
-        return str;
+        return address;
         
     }
 

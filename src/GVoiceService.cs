@@ -52,11 +52,11 @@ public class GVoiceService
     /// </summary>
     public void Initialize(string appName, string openID)
     {
-        string resourceText = string.Format("{0}/ExtraAssets/gvoice_data", appName);
-        TextAsset resource = AssetService.Get().LoadResource<TextAsset>(resourceText);
+        string resourceName = string.Format("{0}/ExtraAssets/gvoice_data", appName);
+        TextAsset resource = AssetService.Get().LoadResource<TextAsset>(resourceName);
         if (resource == null)
         {
-            UnityEngine.Debug.LogErrorFormat("fail to read gvoice config, name:{0}", resourceText);
+            UnityEngine.Debug.LogErrorFormat("fail to read gvoice config, name:{0}", resourceName);
             return;
         }
         else
@@ -356,8 +356,8 @@ public class GVoiceService
     }
 
     /// <summary>
-    /// The engine fills these one-element arrays as out values: byte length in ilen and duration in
-    /// seconds in fmsec.
+    /// The engine fills these one-element arrays as out values: the byte length in bytes and the
+    /// duration in seconds.
     /// </summary>
     public float GetLocalRecordTime()
     {
@@ -365,14 +365,14 @@ public class GVoiceService
         {
             return 0.0f;
         }
-        int[] ilen = new int[1];
-        ilen[0] = 0;
-        float[] fmsec = new float[1];
-        fmsec[0] = 0.0f;
+        int[] bytes = new int[1];
+        bytes[0] = 0;
+        float[] seconds = new float[1];
+        seconds[0] = 0.0f;
 
-        this.m_voiceengine.GetFileParam(m_RecordBasePath + "/selfrecord.dat", ilen, fmsec);
-        Debug.Log("GVoice GetRecordFileParam" + m_RecordBasePath + "/selfrecord.datbytes:" + ilen[0] + " seconds:" + fmsec[0]);
-        return fmsec[0];
+        this.m_voiceengine.GetFileParam(m_RecordBasePath + "/selfrecord.dat", bytes, seconds);
+        Debug.Log("GVoice GetRecordFileParam" + m_RecordBasePath + "/selfrecord.datbytes:" + bytes[0] + " seconds:" + seconds[0]);
+        return seconds[0];
     }
 
     public void SetSpeakerVolume(int vol)

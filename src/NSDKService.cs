@@ -673,14 +673,13 @@ public class NSDKService
 
     public String FormatEventString(String id, String type)
     {
-        String str = String.Format("{{\"eID\": \"{0}\", \"eType\": \"{1}\", \"ePath\": \"\", \"ePara\": {{}}}}", id, type);
-        return str;
+        return String.Format("{{\"eID\": \"{0}\", \"eType\": \"{1}\", \"ePath\": \"\", \"ePara\": {{}}}}", id, type);
     }
 
     // 登录成功后， 初始化adapter，
-    public void InitAdapterAfterLogin(String loginJason)
+    public void InitAdapterAfterLogin(String loginJson)
     {
-        Debug.Log("nsdk login json:" + loginJason);
+        Debug.Log("nsdk login json:" + loginJson);
         CheckPointDataCache.Get().ClearCheckPoints();
 
         int ret = SetNSDKConfig();
@@ -690,7 +689,7 @@ public class NSDKService
         }
         Debug.Log("device id:" + SystemInfo.deviceUniqueIdentifier);
 
-        byte[] bytes = Encoding.GetEncoding("utf-8").GetBytes(loginJason);
+        byte[] bytes = Encoding.GetEncoding("utf-8").GetBytes(loginJson);
         ret = SetLoginInfo(bytes, bytes.Length);
         if (ret != 0)
         {

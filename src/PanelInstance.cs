@@ -1491,7 +1491,7 @@ public class PanelInstance
         EffectBlur effectBlur = m_PanelSelfObject.GetComponent<EffectBlur>();
         if (effectBlur != null)
         {
-            effectBlur.BeforDestroy();
+            effectBlur.BeforeDestroy();
         }
     }
 

@@ -141,13 +141,13 @@ public class PingUtils : MonoBehaviour
             return;
         }
 
-        PingDataPara pingPingDataPara = new PingDataPara();
-        pingPingDataPara.isTimeOut = isTimeOut;
-        pingPingDataPara.pingTime = pingTime;
+        PingDataPara pingDataPara = new PingDataPara();
+        pingDataPara.isTimeOut = isTimeOut;
+        pingDataPara.pingTime = pingTime;
 
 
         PingData pingData = new PingData();
-        pingData.ePara = pingPingDataPara;
+        pingData.ePara = pingDataPara;
 
         m_LuaService.AppEvent(JsonUtility.ToJson(pingData));  
     }

@@ -13,7 +13,7 @@ public static class PostEffectUtil
     static RenderTexture s_BlurRT = null;
     static RenderTexture s_SwappedBlurRT = null;
 
-    public static bool IsBlurSupoort()
+    public static bool IsBlurSupported()
     {
         return SystemInfo.supportsImageEffects && SystemInfo.supportsRenderTextures && GetBlurMaterial() != null;
     }

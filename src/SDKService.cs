@@ -21,13 +21,13 @@ public class SDKService
             return;
         }
 
-        var apolloConfigName = string.Format("{0}/ExtraAssets/sdk_data", appName);
+        var sdkDataConfigPath = string.Format("{0}/ExtraAssets/sdk_data", appName);
 
-        var configAsset = AssetService.Get().LoadResource<TextAsset>(apolloConfigName);
+        var configAsset = AssetService.Get().LoadResource<TextAsset>(sdkDataConfigPath);
 
         if (configAsset == null)
         {
-            Debug.LogErrorFormat("fail to read apollo config, name:{0}", apolloConfigName);
+            Debug.LogErrorFormat("fail to read apollo config, name:{0}", sdkDataConfigPath);
             return;
         }
 
