@@ -960,7 +960,7 @@ public class ApolloService : ChannelInterface
 
     public void InitializePayService()
     {
-        //需要判断一下，否则后续登录会创建多个m_PaySevice的PayEvent Callback
+        //需要判断一下，否则后续登录会创建多个m_PayService的PayEvent Callback
         if (m_PayService == null)
         {
             m_PayService = IApollo.Instance.GetService(ApolloServiceType.E_Service_Pay) as IApolloPayService;
